@@ -1,0 +1,106 @@
+using System;
+using System.Reflection;
+using System.Timers;
+using Privevex.Noah.ClientIF;
+using Privevex.Noah.Common;
+using log4net;
+
+namespace Privevex.Noah.Modules
+{
+	internal partial class Root : IDisposable
+	{
+		/// <summary>
+		/// Receives client events over .NET Remoting, so it derives from MarshalByRefObject.
+		/// </summary>
+		internal class EventDelegator : MarshalByRefObject
+		{
+			private readonly string _ens;
+
+			private readonly string _lns;
+
+			/// <summary>
+			/// Returning null gives the remoted object an infinite lease, so the remoting lifetime
+			/// service never disconnects it while idle.
+			/// </summary>
+			public override object InitializeLifetimeService()
+			{
+				return null;
+			}
+
+			public void NoahClientEventHandler(INCEventArgs args)
+			{
+			}
+		}
+
+		private readonly string _ens;
+
+		private readonly string _lns;
+
+		private IMSCallBack _callback;
+
+		private int _instanceId = 0;
+
+		private bool? _editOldActions;
+
+		private NoahProperties _noahProperties;
+
+		internal RootEventHandler _moduleAPICallBack;
+
+		/// <summary>
+		/// Static, so every Root instance in the process locks on the same object.
+		/// </summary>
+		private static readonly object _syncRoot = new object();
+
+		/// <summary>
+		/// Also static, which serialises connection work across all Root instances.
+		/// </summary>
+		private static readonly object _syncConnection = new object();
+
+		private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
+
+		private bool _remotingInitialized;
+
+		private NoahClientConnect _noahClientRemotingConnection;
+
+		private EventDelegator _eventDelegator;
+
+		internal INoahClient NoahClientInstance { get; private set; }
+
+		internal int ModuleId { get; set; }
+
+		internal bool Initialized { get; private set; }
+
+		internal bool EditOldActions { get; set; }
+
+		internal NoahProperties NoahProperties { get; set; }
+
+		internal int InstanceId => _instanceId;
+
+		/// <summary>
+		/// Exposes the shared static lock so other classes can coordinate with Root.
+		/// </summary>
+		internal object SyncRoot => _syncRoot;
+
+		internal object SyncConnection => _syncConnection;
+
+		private void CloseRemoting()
+		{
+		}
+
+		internal void DisconnectEventHandler(object sender, ElapsedEventArgs e)
+		{
+		}
+
+		private void SetUpRemoting()
+		{
+		}
+
+		internal void Initialize(RootEventHandler eventHandler, int moduleId, ICallbackHandler callback)
+		{
+		}
+
+		public void Dispose()
+		{
+		}
+	}
+}

@@ -1,0 +1,332 @@
+using System;
+using Privevex.Noah.Common.DataInterface;
+using System.Runtime.Remoting;
+using System.Runtime.Remoting.Channels;
+using System.Runtime.Remoting.Channels.Ipc;
+using System.Runtime.CompilerServices;
+using Privevex.Noah.Common.Data;
+
+namespace Privevex.Noah.ClientIF
+{
+    /// <summary>
+    /// The client entry point for connecting to the server over a local IPC remoting channel, and
+    /// for wrapping event and callback delegates.
+    /// </summary>
+    public class NoahClientConnect
+    {
+        /// <summary>
+        /// NoahClientConnect Protocol specifier
+        /// </summary>
+        public const string Protocol = "ipc";
+        /// <summary>
+        /// NoahClientConnect.NCSocketPort
+        /// </summary>
+        public const string ServerPort = "NoahClientServer";
+        /// <summary>
+        /// NoahClientConnect.NCServerName
+        /// </summary>
+        public const string ServerName = "NoahClientServer";
+        /// <summary>
+        /// NoahClientConnect.NCSinkURI
+        /// </summary>
+        public const string URI = "NoahClientURI";
+        /// <summary>
+        /// Common.NCNoahDefaultNS
+        /// </summary>
+        public const string NSClassName = "Privevex.Noah.ClientIF.NOAHClientIF";
+
+        /// <summary>
+        /// The channel is static, so all instances in the process share one channel. A channel name
+        /// can be registered only once per AppDomain.
+        /// </summary>
+        private static IpcChannel Channel;
+
+        internal static NoahVersion ServerVersion;
+        internal static DatabaseBlobs DatabaseBlobs;
+
+        internal static string ManagedDbAssemblyName;
+
+        /// <summary>
+        /// These locks are per instance. ProcessShutdownLocker is static because process exit
+        /// concerns all instances.
+        /// </summary>
+        private readonly object ConnectLocker = new object();
+        private readonly object EventFctResetLocker = new object();
+        private static object ProcessShutdownLocker;
+
+        private INoahClient m_NOAHClient = null;
+        private EventHandlerWrap m_EventHandlerWrap;
+        private object m_CallBackWrap;
+
+        /// <summary>
+        /// The value stays InstanceIDNotSet (0) until a connect assigns an ID.
+        /// </summary>
+        private int m_InstanceID = Common.InstanceIDNotSet;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public NoahClientConnect()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void CurrentDomain_ProcessExit(object sender, EventArgs e)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void GetNoahClientDataNoConnectCall(out int CurrentUserID, out string CurentUserName, out int CurrentPatientID, out string CurrentPatientName, out string ServerName,
+            bool SetTimeAllDisconnected, out bool? ModulesCanSetPatient)
+        {
+            CurrentUserID = 0;
+            CurentUserName = "";
+            CurrentPatientID = 0;
+            CurrentPatientName = "";
+            ServerName = "";
+            ModulesCanSetPatient = null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool CheckServerAvailabilityNoConnectCall(string Server, int PortNo = 8200, int Timeout = 2500)
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void NoahConsoleActionRetrieveNoConnectCall(out NoahConsoleAction Action, out NoahConsoleActionIcon Icon, out string Text, out int Timeout, out bool More)
+        {
+            Action = NoahConsoleAction.NoAction;
+            Icon = NoahConsoleActionIcon.NoIcon;
+            Text = "";
+            // The out values always have defaults: no action, no icon, empty text, a 1000 ms
+            // timeout, and no more items.
+            Timeout = 1000;
+            More = false;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void NoahConsoleActionRequestNoConnectCall(NoahConsoleAction Action, NoahConsoleActionIcon Icon, string Text, int Timeout)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void NoahConfigActionRequestNoConnectCall()
+        {
+        }
+
+        /// <summary>
+        ///  Connects to the NOAH server. Uses the preset gateway.
+        /// </summary>
+        /// <param name="ed">The event delegate to be used in event callbacks.</param>
+        /// <param name="ConnectType">Indicates which type of client application is connecting to the NOAH server.</param>
+        /// <param name="InstanceID">Output parameter for the instance ID.</param>
+        /// <returns>Typed proxy for NOAHClientIF interface.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public INoahClient Connect(NCEventDelegate ed, NoahAppType ConnectType, out int InstanceID)
+        {
+            // The cast to IBSCallBack picks an overload. A bare null would be ambiguous between
+            // the IBSCallBack and IMSCallBack overloads.
+            return Connect(ed, null, null, ConnectType, (IBSCallBack)null, out InstanceID);
+        }
+
+        /// <summary>
+        ///  Connects to the NOAH server. Uses the preset gateway.
+        /// </summary>
+        /// <param name="ed">The event delegate to be used in event callbacks.</param>
+        /// <param name="ConnectType">Indicates which type of client application is connecting to the NOAH server.</param>
+        /// <param name="bsCallback">Callback object/reference to be used when NOAH needs to call back into the client application to retrieve additional information.</param>
+        /// <param name="InstanceID">Output parameter for the instance ID.</param>
+        /// <returns>Typed proxy for NOAHClientIF interface.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public INoahClient Connect(NCEventDelegate ed, NoahAppType ConnectType, IBSCallBack bsCallback, out int InstanceID)
+        {
+            return Connect(ed, null, null, ConnectType, bsCallback, out InstanceID);
+        }
+
+        /// <summary>
+        ///  Connects to the NOAH server.
+        /// </summary>
+        /// <param name="ed">The event delegate to be used in event callbacks.</param>
+        /// <param name="ServerName">Servername or IP address of the NOAH server to connect to or null/default if to use preset gateway.</param>
+        /// <param name="ServerTCPPort">TCP Port Number of the NOAH server to connect to or null/default if to use preset gateway.</param>
+        /// <param name="ConnectType">Indicates which type of client application is connecting to the NOAH server.</param>
+        /// <param name="bsCallback">Callback object/reference to be used when NOAH needs to call back into the client application to retrieve additional information.</param>
+        /// <param name="InstanceID">Output parameter for the instance ID.</param>
+        /// <returns>Typed proxy for NOAHClientIF interface.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public INoahClient Connect(NCEventDelegate ed, string ServerName, int? ServerTCPPort, NoahAppType ConnectType, IBSCallBack bsCallback, out int InstanceID)
+        {
+            // The cast to object routes the call to the private overload. Without it, the call
+            // would bind to this same method and recurse forever.
+            return Connect(ed, ServerName, ServerTCPPort, ConnectType, (object)bsCallback, out InstanceID);
+        }
+
+        /// <summary>
+        ///  Connects to the NOAH server. Uses the preset gateway.
+        /// </summary>
+        /// <param name="ed">The event delegate to be used in event callbacks.</param>
+        /// <param name="ConnectType">Indicates which type of client application is connecting to the NOAH server.</param>
+        /// <param name="msCallback">Callback object/reference to be used when NOAH needs to call back into the client application to retrieve additional information.</param>
+        /// <param name="InstanceID">Output parameter for the instance ID.</param>
+        /// <returns>Typed proxy for NOAHClientIF interface.</returns>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public INoahClient Connect(NCEventDelegate ed, NoahAppType ConnectType, IMSCallBack msCallback, out int InstanceID)
+        {
+            // The cast to object routes the call to the private overload that accepts either
+            // callback type.
+            return Connect(ed, null, null, ConnectType, (object)msCallback, out InstanceID);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void SetupChannel()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private INoahClient CreateINoahClient()
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private INoahClient Connect(NCEventDelegate ed, string ServerName, int? ServerTCPPort, NoahAppType ConnectType, object callback, out int InstanceID)
+        {
+            // The out parameter must be assigned on every path, so it is set to InstanceIDNotSet
+            // first.
+            InstanceID = Common.InstanceIDNotSet;
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void Disconnect(int InstanceID)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void DisconnectThread(object InstanceIDObject)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Deriving from MarshalByRefObject lets the server call back into this process through a proxy
+    /// instead of receiving a copy.
+    /// </summary>
+    internal class EventHandlerWrap : MarshalByRefObject
+    {
+        private int InstanceID;
+        private NCEventDelegate CallbackEventFct;
+        private Object EventFctResetLocker;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public EventHandlerWrap(NCEventDelegate ed, Object eventFctResetLock)
+        {
+        }
+
+        /// <summary>
+        /// Returning null gives an infinite lease, so remoting lifetime management never
+        /// disconnects the wrapper while the server still holds a reference.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void SetInstanceID(int IID)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void ResetEventFct()
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public void EventFct(INCEventArgs ea)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Wraps IBSCallBack as a MarshalByRefObject so that server calls into the client cross the
+    /// channel by reference.
+    /// </summary>
+    internal class BSCallBackWrap : MarshalByRefObject, IBSCallBack
+    {
+        private IBSCallBack CBFct;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public BSCallBackWrap(IBSCallBack cb)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool Login(out int UserID)
+        {
+            // The out value is always assigned, as the language requires.
+            UserID = 0;
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool SetPatientIDByInfo(int[] PatientIDs, out int PatientID)
+        {
+            PatientID = 0;
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool GetPatientIDsByInfo(object PatientInfo, out int[] PatientID)
+        {
+            PatientID = null;
+            return true;
+        }
+
+        /// <summary>
+        /// A null lease means an infinite lifetime, which keeps the callback reachable for the
+        /// whole connection.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+    }
+
+    /// <summary>
+    /// Wraps IMSCallBack as a MarshalByRefObject so that the server can query the client by
+    /// reference.
+    /// </summary>
+    internal class MSCallBackWrap : MarshalByRefObject, IMSCallBack
+    {
+        private IMSCallBack CBFct;
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public MSCallBackWrap(IMSCallBack cb)
+        {
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool CanSwitchPatient()
+        {
+            return true;
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public bool AcceptToDisconnect()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// A null lease means an infinite lifetime, which keeps the callback reachable for the
+        /// whole connection.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+    }
+}
