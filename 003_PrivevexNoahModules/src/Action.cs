@@ -101,8 +101,8 @@ namespace Privevex.Noah.Modules
             byte[] publicData = publicData = GetPublicData();
             byte[] privateData = GetPrivateData();
             short dataTypeCode = DataType.Code;
-            DataFormatStd dataFormatStd = DataType.DataFormatStd;
-            DataFormatExt dataFormatExt = DataType.DataFormatExt;
+            short dataFormatStd = DataType.Format;
+            short dataFormatExt = DataType.FormatExt;
             bool isHidden = Hidden;
             DateTime actionGroup = ActionGroup;
             int[] referencedActions = ReferencedActions;
@@ -159,7 +159,7 @@ namespace Privevex.Noah.Modules
             }
 
             // Any archive group on the wrapped action marks this wrapper as archived from then on.
-            if (NoahActionReference.ActionGroupCount > 0)
+            if (NoahActionReference is NoahArchivedAction)
             {
                 _isArchived = true;
             }
@@ -184,8 +184,8 @@ namespace Privevex.Noah.Modules
         public void Update(Action item)
         {
             Update(item.Description, item.DeviceType, item.ModuleId, item.GetPublicData(),
-                item.GetPrivateData(), item.ReferencedActions, item.DataType.Code, item.DataType.DataFormatStd,
-                item.DataType.DataFormatExt, item.Hidden, item.ActionGroup);
+                item.GetPrivateData(), item.ReferencedActions, item.DataType.Code, item.DataType.Format,
+                item.DataType.FormatExt, item.Hidden, item.ActionGroup);
         }
 
 
@@ -196,7 +196,7 @@ namespace Privevex.Noah.Modules
         public int GetArchivedActionsCount()
         {
             // Counts archives without wrapping them in Action objects.
-            return NoahActionReference.GetArchivedActions().Count;
+            return Global.Root.NoahClientInstance.GetArchivedActionsCount(Global.Root.InstanceId, Id, false);
         }
 
         /// <summary>
@@ -205,7 +205,7 @@ namespace Privevex.Noah.Modules
         public ReadOnlyCollection<Action> GetArchivedActions()
         {
             var archivedActions = new List<Action>();
-            foreach (INoahObject archive in NoahActionReference.GetArchivedActions())
+            foreach (IAction archive in Global.Root.NoahClientInstance.GetArchivedActions(Global.Root.InstanceId, Id))
             {
                 Action aNoahAction;
                 if (archive is NoahArchivedAction)
@@ -234,42 +234,14 @@ namespace Privevex.Noah.Modules
                 // Set while the wrapped action is written; cleared again before the save call.
                 preventInternalUpdates = true;
 
-                // update noah action object with given parameters
-                if (description != null)    
-                    NoahActionReference.Description = description;
-                if (deviceType != null)
-                    NoahActionReference.DeviceType = deviceType.Value;
-                if (moduleId != null)
-                    NoahActionReference.ModuleId  = moduleId.Value;
-                if (publicData != null)
-                    NoahActionReference.SetPublicData(publicData);
-                if (privateData != null)
-                    NoahActionReference.SetPrivateData(privateData);
-                if (refactionIds != null)
-                    NoahActionReference.ReferencedActions = refactionIds;
-                if (hidden != null)
-                    NoahActionReference.Hidden = hidden.Value;
-                if (actionGroup != null)
-                    NoahActionReference.ActionGroup = actionGroup.Value;
-                // The format is only written when it differs from the current value.
-                if (dataFormatExt != null)
-                    if (!Equals(((DataType)NoahActionReference.DataType).dataFormatExt, (DataFormatExt)dataFormatExt))
-                    {
-                        ((DataType)NoahActionReference.DataType).dataFormatExt = (DataFormatExt)dataFormatExt.Value;
-                    }
-                if (dataFormatStd != null)
-                    if (!Equals(((DataType)NoahActionReference.DataType).dataFormatStd, (DataFormatStd)dataFormatStd))
-                    {
-                        ((DataType)NoahActionReference.DataType).dataFormatStd = (DataFormatStd)dataFormatStd.Value;
-                    }
-
                 preventInternalUpdates = false;
 
                 // save updated noah action object
                 if (_isArchived)
                     Actions.log.Info("Cached action not updated because it does archives the state of an action.");
                 else
-                    Parent.NoahActionsReference.UpdateAction(NoahActionReference);
+                    NoahActionReference.Update(Global.Root.InstanceId, description, deviceType, moduleId, publicData, privateData, refactionIds,
+                        dataTypeCode, dataFormatStd, dataFormatExt, hidden, actionGroup);
 
                 // update cashed properties
                 if (description != null)
@@ -349,7 +321,7 @@ namespace Privevex.Noah.Modules
             {
                 foreach (ActionConverter aCon in module.ActionConverters)
                 {
-                    if (DataType.DataType == aCon.DataType && DataType.DataFormatStd == aCon.FromDataFmt &&
+                    if (DataType.Code == aCon.DataType && DataType.Format == aCon.FromDataFmt &&
                         Convert.ToBoolean(aCon.ValidateFlag))
                     {
                         var converter = Parent.Parent.NoahDataConvertReference.GetConverter(aCon.CLSID);
@@ -407,8 +379,8 @@ namespace Privevex.Noah.Modules
                 if (!IsPropertyCached("DataType"))
                 {
                     _propertyCached.Add("DataType", true);
-                    _dataType = new DataType(NoahActionReference.DataType.Code, NoahActionReference.DataType.DataFormatStd,
-                        NoahActionReference.DataType.DataFormatExt);
+                    _dataType = new DataType(NoahActionReference.DataTypeCode(Global.Root.InstanceId), NoahActionReference.DataFmtStd(Global.Root.InstanceId),
+                        NoahActionReference.DataFmtExt(Global.Root.InstanceId));
                     _dataType.PropertyChanged += OnObjectPropertyChanged;
                 }
                 return _dataType;
@@ -432,7 +404,7 @@ namespace Privevex.Noah.Modules
                 if (!IsPropertyCached("Description"))
                 {
                     _propertyCached.Add("Description", true);
-                    _description = NoahActionReference.Description;
+                    _description = NoahActionReference.Description(Global.Root.InstanceId);
                 }
 
                 return _description;
@@ -455,7 +427,7 @@ namespace Privevex.Noah.Modules
                 if (!IsPropertyCached("DeviceType"))
                 {
                     _propertyCached.Add("DeviceType", true);
-                    _deviceType = NoahActionReference.DeviceType;
+                    _deviceType = NoahActionReference.DeviceType(Global.Root.InstanceId);
                 }
 
                 return _deviceType;
@@ -477,7 +449,7 @@ namespace Privevex.Noah.Modules
                 if (!IsPropertyCached("Hidden"))
                 {
                     _propertyCached.Add("Hidden", true);
-                    _hidden = NoahActionReference.Hidden;
+                    _hidden = NoahActionReference.Hidden(Global.Root.InstanceId);
                 }
 
                 return _hidden;
@@ -516,7 +488,7 @@ namespace Privevex.Noah.Modules
                 if (!IsPropertyCached("ModuleId"))
                 {
                     _propertyCached.Add("ModuleId", true);
-                    _moduleId = NoahActionReference.ModuleId;
+                    _moduleId = NoahActionReference.ModuleID(Global.Root.InstanceId);
                 }
                 return _moduleId;
             }
@@ -551,7 +523,7 @@ namespace Privevex.Noah.Modules
             if (!IsPropertyCached("PrivateData"))
             {
                 _propertyCached.Add("PrivateData", true);
-                _privateData = NoahActionReference.GetPrivateData();
+                _privateData = NoahActionReference.PrivateData(Global.Root.InstanceId);
             }
             return _privateData;
         }
@@ -560,8 +532,8 @@ namespace Privevex.Noah.Modules
         {
             // assigning a new reference makes it possible to track using IsPropertyCached
             // and also reduce total memory usage
-            if (!_isArchived) // don't update if archived
-                NoahActionReference.SetPrivateData(data);
+            if (!_isArchived && NoahActionReference != null) // don't update if archived or not stored
+                NoahActionReference.PutPrivateData(Global.Root.InstanceId, data);
             _privateData = data;
             OnChange("PrivateData");
         }
@@ -571,7 +543,7 @@ namespace Privevex.Noah.Modules
             if (!IsPropertyCached("PublicData"))
             {
                 _propertyCached.Add("PublicData", true);
-                _publicData = NoahActionReference.GetPublicData();
+                _publicData = NoahActionReference.PublicData(Global.Root.InstanceId);
             }
             return _publicData;
         }
@@ -582,12 +554,12 @@ namespace Privevex.Noah.Modules
         /// </summary>
         private static int GetCombinedModuleId(IManufacModulIds manufacturerModuleIds)
         {
-            return manufacturerModuleIds.MajorMfrModuleId + manufacturerModuleIds.ModuleId;
+            return manufacturerModuleIds.ManufactureID(Global.Root.InstanceId) * 65536 + manufacturerModuleIds.ManufactureModuleID(Global.Root.InstanceId);
         }
 
         internal bool CanModuleRemoveAction()
         {
-            var manufacModulIds = NoahActionReference.GetManufacModulIdsAsStructure();
+            var manufacModulIds = Global.Root.NoahClientInstance.IManufacModulIdsCreate(Global.Root.InstanceId, (short)(Global.Root.ModuleId / 65536), (short)(Global.Root.ModuleId % 65536));
             if (GetCombinedModuleId(manufacModulIds) == ModuleId)
                 return true;
             else
@@ -639,8 +611,8 @@ namespace Privevex.Noah.Modules
         {
             // assigning a new reference makes it possible to track using IsPropertyCached
             // and also reduce total memory usage
-            if (!_isArchived) // don't update if archived
-                NoahActionReference.SetPublicData(data);
+            if (!_isArchived && NoahActionReference != null) // don't update if archived or not stored
+                NoahActionReference.PutPublicData(Global.Root.InstanceId, data);
             _publicData = data;
             OnChange("PublicData");
         }
@@ -652,14 +624,14 @@ namespace Privevex.Noah.Modules
                 if (!IsPropertyCached("ReferencedActions"))
                 {
                     _propertyCached.Add("ReferencedActions", true);
-                    _referencedActions = NoahActionReference.ReferencedActions;
+                    _referencedActions = NoahActionReference.ReferencedActionIDs(Global.Root.InstanceId);
                 }
                 return _referencedActions;
             }
             set
             {
-                if (!_isArchived) // don't update if archived
-                    NoahActionReference.ReferencedActions = value;
+                if (!_isArchived && NoahActionReference != null) // don't update if archived or not stored
+                    NoahActionReference.ReferencedActionIDs(Global.Root.InstanceId, value);
                 _referencedActions = value;
                 OnChange("ReferencedActions");
             }
@@ -729,7 +701,7 @@ namespace Privevex.Noah.Modules
 
         public int CompareTo(Action other)
         {
-            return NoahActionReference.CompareTo(other.NoahActionReference);
+            return NoahActionReference.ID(Global.Root.InstanceId).CompareTo(other.NoahActionReference.ID(Global.Root.InstanceId));
         }
     }
 }

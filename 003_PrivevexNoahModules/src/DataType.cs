@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using Privevex.Noah.ClientIF;
 
 namespace Privevex.Noah.Modules
@@ -29,9 +30,8 @@ namespace Privevex.Noah.Modules
         internal DataType(IDataDescr clone)
         {
             // Format and FormatExt arrive as other types and are cast to short to fit the fields.
-            _code = clone.Code;
-            _format = (short) clone.Format;
-            _formatExt = (short) clone.FormatExt;
+            _code = clone.DataType(Global.Root.InstanceId);
+            _format = clone.DataFmtStd(Global.Root.InstanceId);
         }
 
         /// <summary>
@@ -56,6 +56,13 @@ namespace Privevex.Noah.Modules
             _formatExt = formatExt;
         }
         #endregion // Constructors
+
+        /// <summary>
+        /// Stands for no data type; assigning it to an action is ignored.
+        /// </summary>
+        internal static readonly DataType Undefined = new DataType();
+
+        internal event PropertyChangedEventHandler PropertyChanged;
 
         #region Public Methods
         /// <summary>

@@ -10,7 +10,7 @@ namespace Privevex.Noah.Modules
         /// </summary>
         internal void Clear()
         {
-            _list.Clear();
+            items.Clear();
         }
 
         /// <summary>
@@ -28,7 +28,7 @@ namespace Privevex.Noah.Modules
         public void Add(DataType item)
         {
             // No checks are made, so duplicates and null are stored as given.
-            _list.Add(item);
+            items.Add(item);
         }
     }
 }

@@ -35,8 +35,8 @@ namespace Privevex.Noah.Modules
         /// object.</param>
         internal Manufacturer(IManufacture manufacturer)
         {
-            _code = manufacturer.Code;
-            _name = manufacturer.Name;
+            _code = (short)manufacturer.Code(Global.Root.InstanceId);
+            _name = manufacturer.Name(Global.Root.InstanceId);
         }
 
         /// <summary>

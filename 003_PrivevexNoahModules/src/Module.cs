@@ -65,33 +65,44 @@ namespace Privevex.Noah.Modules
             // A blank category is kept when no matching category is found in the root, so Category
             // is not null after this constructor.
             _category = new ModuleCategory();
-            _classId = clone.ClassId;
-            _IMCServer = clone.IMCServer;
-            _moduleId = clone.ModId;
-            _name = clone.Name;
-            _path = clone.ModulePath;
-            _progId = clone.ProgId;
+            int iid = Global.Root.InstanceId;
+            _classId = clone.ClassPath(iid);
+            _IMCServer = clone.IMCServer(iid);
+            _moduleId = clone.ModuleID(iid);
+            _name = clone.ModuleName(iid);
+            _path = clone.ClassPath(iid);
             _protocols = new Protocols();
-            _show = Convert.ToBoolean(clone.Show);
-            _code = clone.Code;
-            _logoDllPath = clone.LogoDllPath;
-            _versionType = (NoahVersionType) clone.NoahVersionType;
+            _show = clone.Show(iid);
+            _code = (short)clone.ModuleID(iid);
+            _logoDllPath = clone.ButtonDLLPath(iid);
+            _versionType = clone.ExeType(iid);
 
             // Runs after the lists are created, and fills them in place.
-            clone.TransferCanMake(_canMake);
-            clone.TransferCanShow(_canShow);
-            clone.TransferProtocols(_protocols);
+            foreach (IDataDescr dataType in clone.ActionMake(iid))
+                _canMake.Add(new DataType(dataType));
+            foreach (IDataDescr dataType in clone.ActionShow(iid))
+                _canShow.Add(new DataType(dataType));
+            foreach (IProtocol protocol in clone.Protocols(iid))
+                _protocols.Add(new Protocol(protocol) { Parent = _protocols });
 
             // With no root, the lookup is skipped and the blank category stays.
             ModuleCategory m = Global.Root != null ? Global.Root.ModuleCategories.Find(
-              mc => mc.Code == clone.ModCategoryCode) : null;
+              mc => mc.Code == clone.ModuleCategory(iid)) : null;
 
             if (m != null)
             {
                 _category = m;
             }
             else if (log.IsDebugEnabled)
-                log.Debug("Could not find matching ModuleCategory: " + clone.ModCategoryCode.ToHexString());
+                log.Debug("Could not find matching ModuleCategory: " + clone.ModuleCategory(iid).ToHexString());
+        }
+
+        /// <summary>
+        /// A module known only by its id.
+        /// </summary>
+        internal Module(ModuleEnum moduleId)
+        {
+            _moduleId = (int)moduleId;
         }
 
         /// <summary>
@@ -268,6 +279,10 @@ namespace Privevex.Noah.Modules
         {
             get { return _logoDllPath; }
             set { _logoDllPath = value; }
+        }
+        internal ActionConverters ActionConverters
+        {
+            get { throw new NotImplementedException(); }
         }
         #endregion // Public Properties
 

@@ -31,8 +31,8 @@ namespace Privevex.Noah.Modules
         internal ModuleCategory( IModuleCategory clone)
         {
             // Parent stays null with this constructor.
-            _code = clone.Code;
-            _name = clone.Name;
+            _code = (short)clone.Code(Global.Root.InstanceId);
+            _name = clone.Name(Global.Root.InstanceId);
         }
 
         /// <summary>

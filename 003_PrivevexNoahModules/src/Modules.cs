@@ -36,11 +36,11 @@ namespace Privevex.Noah.Modules
                     IModule iModule = (IModule) modules[string.Format("{0}", i)];
                     // Code is overwritten with the module id, replacing the value the constructor
                     // took from the source.
-                    Module noahModule = new Module(iModule, this) { Code = iModule.ModId };
+                    Module noahModule = new Module(iModule, this) { Code = (short)iModule.ModuleID(Global.Root.InstanceId) };
                     lock (_filterLock)
                     {
                         if (_currentFilter.IncludeItem(noahModule))
-                            _list.Add(noahModule);
+                            items.Add(noahModule);
                     }
                 }
             }

@@ -24,7 +24,19 @@ namespace Privevex.Noah.Modules
 		internal NoahProperties() { }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal NoahProperties(Privevex.Noah.ClientIF.NoahProperties np) { }
+		internal NoahProperties(Privevex.Noah.ClientIF.NoahProperties np)
+		{
+			_np = np;
+			ClientVersion = NoahVersion.From(np.ClientVersion);
+			ServerVersion = NoahVersion.From(np.ServerVersion);
+			if (np.DatabaseBlobs != null)
+			{
+				MaxBigBlobSize = np.DatabaseBlobs.MaxBigBlobSize;
+				MaxSmallBlobSize = np.DatabaseBlobs.MaxSmallBlobSize;
+				MaxSetupBlobSize = np.DatabaseBlobs.MaxSetupBlobSize;
+			}
+			ModulesCanSetPatient = np.ModulesCanSetPatient;
+		}
 
 		public NoahVersion ServerVersion { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
 		public NoahVersion ClientVersion { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
@@ -38,7 +50,19 @@ namespace Privevex.Noah.Modules
 		public class NoahVersion
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
-			internal NoahVersion(int fileMajorPart, int fileMinorPart, int fileBuildPart, int filePrivatePart, string patchVersion) { }
+			internal NoahVersion(int fileMajorPart, int fileMinorPart, int fileBuildPart, int filePrivatePart, string patchVersion)
+			{
+				FileMajorPart = fileMajorPart;
+				FileMinorPart = fileMinorPart;
+				FileBuildPart = fileBuildPart;
+				FilePrivatePart = filePrivatePart;
+				PatchVersion = patchVersion;
+			}
+
+			internal static NoahVersion From(Privevex.Noah.ClientIF.NoahVersion v)
+			{
+				return v == null ? null : new NoahVersion(v.FileMajorPart, v.FileMinorPart, v.FileBuildPart, v.FilePrivatePart, v.PatchVersion);
+			}
 
 			public int FileMajorPart { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
 			public int FileMinorPart { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] private set; }
@@ -95,6 +119,12 @@ namespace Privevex.Noah.Modules
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public PatientSetup() { }
+
+		internal static PatientSetup[] From(Privevex.Noah.ClientIF.PatientSetup[] setups)
+		{
+			return Array.ConvertAll(setups ?? new Privevex.Noah.ClientIF.PatientSetup[0], s => new PatientSetup
+				{ ID = s.ID, CreateDate = s.CreateDate, PatientId = s.PatientId, ModuleId = s.ModuleId, Setup = s.Setup });
+		}
 	}
 	internal static class ModuleExtensions
 	{
@@ -129,6 +159,8 @@ namespace Privevex.Noah.Modules
 		public DataTypes DataTypes { [MethodImpl(MethodImplOptions.NoInlining)] get { return default(DataTypes); } }
 		public short Number { [MethodImpl(MethodImplOptions.NoInlining)] get { return default(short); } }
 		public Protocols Parent { [MethodImpl(MethodImplOptions.NoInlining)] get { return default(Protocols); } [MethodImpl(MethodImplOptions.NoInlining)] internal set { } }
+
+		internal string Name { get { return Number.ToString(); } }
 
 		private readonly DataTypes _dataTypes;
 	}

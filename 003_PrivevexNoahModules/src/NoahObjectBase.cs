@@ -7,6 +7,17 @@ namespace Privevex.Noah.Modules
     /// </summary>
     public abstract class NoahObjectBase
     {
+        protected NoahObjectBase()
+        {
+        }
+
+        private protected NoahObjectBase(NoahObjectType objectType)
+        {
+            ObjectType = objectType;
+        }
+
+        internal NoahObjectType ObjectType { get; private set; }
+
         protected internal int Id { get; internal set; }
     }
 }

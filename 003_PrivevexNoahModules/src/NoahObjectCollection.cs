@@ -23,6 +23,24 @@ namespace Privevex.Noah.Modules
         /// </summary>
         protected List<T> filteredItems;
 
+        protected NoahObjectCollection()
+        {
+            items = new List<T>();
+            filteredItems = items;
+        }
+
+        internal void Clear()
+        {
+            items.Clear();
+            if (!filteredItems.Equals(items))
+                filteredItems.Clear();
+        }
+
+        internal T Find(Predicate<T> match)
+        {
+            return items.Find(match);
+        }
+
         protected void UpdateFilteredCollection()
         {
             filteredItems = items.FindAll(FilterPredicate);

@@ -27,8 +27,14 @@ namespace Privevex.Noah.Modules
 				return null;
 			}
 
+			/// <summary>
+			/// Hands each host event on to the module's API.
+			/// </summary>
 			public void NoahClientEventHandler(INCEventArgs args)
 			{
+				RootEventHandler handler = Global.Root._moduleAPICallBack;
+				if (handler != null)
+					handler(args);
 			}
 		}
 
@@ -83,24 +89,67 @@ namespace Privevex.Noah.Modules
 
 		internal object SyncConnection => _syncConnection;
 
+		internal string ENS => _ens;
+
+		internal string LNS => _lns;
+
+		/// <summary>
+		/// The host's module categories.
+		/// </summary>
+		internal ModuleCategories ModuleCategories
+		{
+			get
+			{
+				ModuleCategories categories = new ModuleCategories();
+				foreach (IModuleCategory category in NoahClientInstance.GetModuleCategories(InstanceId))
+					categories.Add(new ModuleCategory(category, categories));
+				return categories;
+			}
+		}
+
 		private void CloseRemoting()
 		{
+			if (_noahClientRemotingConnection != null && _instanceId != ClientIF.Common.InstanceIDNotSet)
+				_noahClientRemotingConnection.Disconnect(_instanceId);
+			_noahClientRemotingConnection = null;
+			NoahClientInstance = null;
+			_instanceId = ClientIF.Common.InstanceIDNotSet;
+			_remotingInitialized = false;
+			Initialized = false;
 		}
 
 		internal void DisconnectEventHandler(object sender, ElapsedEventArgs e)
 		{
+			lock (_syncConnection)
+				CloseRemoting();
 		}
 
 		private void SetUpRemoting()
 		{
+			if (_remotingInitialized)
+				return;
+			_eventDelegator = new EventDelegator();
+			_noahClientRemotingConnection = new NoahClientConnect();
+			NoahClientInstance = _noahClientRemotingConnection.Connect(_eventDelegator.NoahClientEventHandler, NoahAppType.ModuleServer, _callback, out _instanceId);
+			_remotingInitialized = true;
 		}
 
 		internal void Initialize(RootEventHandler eventHandler, int moduleId, ICallbackHandler callback)
 		{
+			lock (_syncConnection)
+			{
+				_moduleAPICallBack = eventHandler;
+				ModuleId = moduleId;
+				_callback = callback;
+				SetUpRemoting();
+				Initialized = true;
+			}
 		}
 
 		public void Dispose()
 		{
+			lock (_syncConnection)
+				CloseRemoting();
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Privevex.Noah.ClientIF;
 using Privevex.Noah.Common;
@@ -34,10 +35,17 @@ namespace Privevex.Noah.Modules
 
 		internal Session(Sessions parent)
 		{
+			_parent = parent;
+			_createDate = DateTime.Now;
+			Actions = new Actions(this);
 		}
 
-		internal Session(ISession session, Sessions parent)
+		internal Session(ISession session, Sessions parent) : this(parent)
 		{
+			_noahSessionReference = session;
+			Id = base.Id = session.ID(Global.Root.InstanceId);
+			_createDate = session.CreateDate(Global.Root.InstanceId);
+			Actions.Load(session);
 		}
 
 		internal Session(Session clone)
@@ -62,24 +70,32 @@ namespace Privevex.Noah.Modules
 
 		public Sessions Parent => _parent;
 
+		internal Modules Handlers { get { throw new NotImplementedException(); } }
+
+		internal NoahDataConvert NoahDataConvertReference { get { throw new NotImplementedException(); } }
+
 		private void UpdateAllActionReferences(int removedActionId)
 		{
+			foreach (Action action in Actions.Where(a => a.ReferencedActions != null && a.ReferencedActions.Contains(removedActionId)))
+				action.ReferencedActions = action.ReferencedActions.Where(id => id != removedActionId).ToArray();
 		}
 
 		/// <summary>
-		/// Part of the chain of event handlers; it always reports the event as handled.
+		/// Part of the chain of event handlers: passes the event on to the actions.
 		/// </summary>
 		bool IChain.HandleRequest(INCEventArgs args)
 		{
-			return true;
+			if (args.EventType == NCEventType.ActionRemoved || args.EventType == NCEventType.ActionPurged)
+				UpdateAllActionReferences(args.ActionId);
+			return Actions.HandleRequest(args);
 		}
 
 		/// <summary>
-		/// Treats every pair of sessions as equal, so sorting leaves their order unspecified.
+		/// Orders sessions by their creation date.
 		/// </summary>
 		public int CompareTo(Session other)
 		{
-			return 0;
+			return CreateDate.CompareTo(other.CreateDate);
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using log4net;
 
@@ -19,14 +20,13 @@ namespace Privevex.Noah.Modules
 
 		public void Reset()
 		{
+			_dataTypes = null;
+			_module = null;
 		}
 
-		/// <summary>
-		/// Returns null, so callers must not rely on getting a copy.
-		/// </summary>
 		public SessionFilter Copy()
 		{
-			return null;
+			return (SessionFilter)MemberwiseClone();
 		}
 
 		public DataTypes DataTypes
@@ -54,11 +54,14 @@ namespace Privevex.Noah.Modules
 		}
 
 		/// <summary>
-		/// Accepts every action, so the filter excludes nothing.
+		/// An action is included when it has one of the filter's data types (a format of -1 means
+		/// every format) and, when a module is set, was made by that module.
 		/// </summary>
 		internal bool IncludeItem(Action item)
 		{
-			return true;
+			bool typeOk = _dataTypes == null || _dataTypes.Count == 0 || _dataTypes.Any(dt => dt.Code == item.DataType.Code
+				&& (dt.Format == -1 || dt.Format == item.DataType.Format) && dt.FormatExt == item.DataType.FormatExt);
+			return typeOk && (_module == null || _module.ModuleId == item.ModuleId);
 		}
 
 		internal Sessions Parent

@@ -1,4 +1,5 @@
 using System.Reflection;
+using Privevex.Noah.ClientIF;
 using log4net;
 
 namespace Privevex.Noah.Modules
@@ -22,16 +23,31 @@ namespace Privevex.Noah.Modules
 		{
 		}
 
-		internal Sessions(Patient parent)
+		internal Sessions(Patient parent) : base(parent)
 		{
-		}
-
-		internal void ApplyFilter(SessionFilter filter)
-		{
+			_filterLock = new object();
+			FilterPredicate = session => true;
+			foreach (ISession session in parent._noahPatientReference.SessionsIF(Global.Root.InstanceId))
+				Add(new Session(session, this));
 		}
 
 		/// <summary>
-		/// The setter stores the filter without calling ApplyFilter.
+		/// Each session then lists only the actions the filter includes, and only sessions with
+		/// such an action are listed.
+		/// </summary>
+		internal void ApplyFilter(SessionFilter filter)
+		{
+			lock (_filterLock)
+			{
+				filter.Parent = this;
+				foreach (Session session in items)
+					session.Actions.FilterPredicate = filter.IncludeItem;
+				FilterPredicate = session => session.Actions.Count > 0;
+			}
+		}
+
+		/// <summary>
+		/// Setting the filter applies it.
 		/// </summary>
 		public SessionFilter Filter
 		{
@@ -42,6 +58,7 @@ namespace Privevex.Noah.Modules
 			set
 			{
 				_currentFilter = value;
+				ApplyFilter(value);
 			}
 		}
 	}

@@ -59,26 +59,26 @@ namespace Privevex.Noah.Modules
             {
                 return;
             }
-            Id = _noahUnboundActionReference.Id;
-            _isArchived = _noahUnboundActionReference.Archived;
-            _actionGroup = _noahUnboundActionReference.ActionGroup;
-            _createDate = _noahUnboundActionReference.CreateDate;
-            _lastModifiedDate = _noahUnboundActionReference.LastModifiedDate;
-            _description = _noahUnboundActionReference.Description;
-            _deviceType = _noahUnboundActionReference.DeviceType;
-            _hidden = _noahUnboundActionReference.Hidden;
-            _moduleId = _noahUnboundActionReference.ModuleId;
-            // The stored code is cast straight to the enum, so a code with no enum member still
-            // builds a DataType.
-            _dataType = new DataType((DataTypeEnum)_noahUnboundActionReference.DataTypeCode);
+            int iid = Global.Root.InstanceId;
+            Id = base.Id = _noahUnboundActionReference.ID(iid);
+            // An earlier version that the host keeps as archive is removed from the live list.
+            _isArchived = _noahUnboundActionReference.IsRemoved(iid);
+            _actionGroup = _noahUnboundActionReference.ActionGroup(iid);
+            _createDate = _noahUnboundActionReference.CreateDate(iid);
+            _lastModifiedDate = _noahUnboundActionReference.LastModifiedDate(iid);
+            _description = _noahUnboundActionReference.Description(iid);
+            _deviceType = _noahUnboundActionReference.DeviceType(iid);
+            _hidden = _noahUnboundActionReference.Hidden(iid);
+            _moduleId = _noahUnboundActionReference.ModuleID(iid);
+            _dataType = new DataType(_noahUnboundActionReference.DataTypeCode(iid), _noahUnboundActionReference.DataFmtStd(iid), _noahUnboundActionReference.DataFmtExt(iid));
 
-            _privateData = _noahUnboundActionReference.PrivateData;
-            _publicData = _noahUnboundActionReference.PublicData;
-            _referencedActions = _noahUnboundActionReference.ReferencedActions;
-            _userInitials = _noahUnboundActionReference.UserInitials;
+            _privateData = _noahUnboundActionReference.PrivateData(iid);
+            _publicData = _noahUnboundActionReference.PublicData(iid);
+            _referencedActions = _noahUnboundActionReference.ReferencedActionIDs(iid);
+            _userInitials = _noahUnboundActionReference.UserInitials(iid);
             // The module id is cast straight to the module enum, so a combined id with no named
             // member still gives a Module.
-            _module = new Module((ModuleEnum)_noahUnboundActionReference.ModuleId);
+            _module = new Module((ModuleEnum)_moduleId);
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace Privevex.Noah.Modules
 
             // Passing null for the format parts builds a DataType from the type code alone, so any
             // standard or extended format on the item is not carried over.
-            Update(item._description, item._deviceType, item._moduleId, item._publicData, item._privateData, item._referencedActions, (Int16)item._dataType, null, null, item._hidden, item._actionGroup);
+            Update(item._description, item._deviceType, item._moduleId, item._publicData, item._privateData, item._referencedActions, item._dataType.Code, null, null, item._hidden, item._actionGroup);
         }
 
 
@@ -139,7 +139,7 @@ namespace Privevex.Noah.Modules
         public int GetArchivedActionsCount()
         {
             // Without a store object the count is zero instead of an error.
-            return (_noahUnboundActionReference != null) ? _noahUnboundActionReference.GetArchivedActionsCount() : 0;
+            return (_noahUnboundActionReference != null) ? Global.Root.NoahClientInstance.GetArchivedActionsCount(Global.Root.InstanceId, Id, true) : 0;
         }
 
         /// <summary>
@@ -149,7 +149,7 @@ namespace Privevex.Noah.Modules
         public System.Collections.ObjectModel.ReadOnlyCollection<UnboundAction> GetArchivedActions()
         {
             // This method has no null check on the store object, unlike the count above.
-            return NoahObject.WrapNewUnboundActions(_noahUnboundActionReference.GetArchivedActions());
+            return NoahObject.WrapNewUnboundActions(Global.Root.NoahClientInstance.GetArchivedUnBoundActions(Global.Root.InstanceId, Id));
         }
 
         /// <summary>
@@ -197,7 +197,7 @@ namespace Privevex.Noah.Modules
             // otherwise the current one is kept.
             if (dataTypeCode != null || dataFormatStd != null || dataFormatExt != null)
             {
-                DataType dataType = new DataType(dataTypeCode, dataFormatStd, dataFormatExt);
+                DataType dataType = new DataType(dataTypeCode ?? _dataType.Code, dataFormatStd ?? _dataType.Format, dataFormatExt ?? _dataType.FormatExt);
                 if (!_dataType.Equals(dataType))
                     _dataType = dataType;
             }
@@ -280,10 +280,10 @@ namespace Privevex.Noah.Modules
             #endregion
 
             // Update the UBA, which gives it a new id
-            _noahUnboundActionReference.Update(_description, _deviceType, _moduleId, _publicData, _privateData, _referencedActions, (Int16)_dataType, false);
+            _noahUnboundActionReference.Update(Global.Root.InstanceId, _description, _deviceType, _moduleId, _publicData, _privateData, _referencedActions, _dataType.Code, null, null, false, null);
             // The store gives the action a new id on every update, so any id read before this call
             // is stale afterwards.
-            Id = _noahUnboundActionReference.Id;
+            Id = _noahUnboundActionReference.ID(Global.Root.InstanceId);
         }
 
         /// <summary>
@@ -460,7 +460,7 @@ namespace Privevex.Noah.Modules
         {
             // This writes every current field back to the store, not only the private data, and
             // gives the action a new Id.
-            Update(this._description, this._deviceType, this._moduleId, this._publicData, data, this._referencedActions, (Int16)this._dataType, null, null, this._hidden, this._actionGroup);
+            Update(this._description, this._deviceType, this._moduleId, this._publicData, data, this._referencedActions, this._dataType.Code, null, null, this._hidden, this._actionGroup);
         }
 
         /// <summary>
@@ -480,7 +480,7 @@ namespace Privevex.Noah.Modules
         {
             // The combined id is manufacturer times 32 plus module, e.g. manufacturer 3 and module
             // 5 give 101.
-            return (manufacturerModuleIds.ManufacturerId * 32) + manufacturerModuleIds.ModuleId;
+            return (manufacturerModuleIds.ManufactureID(Global.Root.InstanceId) * 32) + manufacturerModuleIds.ManufactureModuleID(Global.Root.InstanceId);
         }
 
         /// <summary>
@@ -498,7 +498,7 @@ namespace Privevex.Noah.Modules
             int manufacturerModuleId = GetCombinedModuleId(NoahManager.CurrentUserManufacModulIds);
 
             // This module may always remove, whatever owns the action.
-            if (NoahManager.CurrentUserManufacModulIds.ModuleId == (int)ModuleEnum.InformationOrLSystemModule)
+            if (NoahManager.CurrentUserManufacModulIds.ManufactureModuleID(Global.Root.InstanceId) == (int)ModuleEnum.InformationOrLSystemModule)
             {
                 return true;
             }
@@ -516,7 +516,7 @@ namespace Privevex.Noah.Modules
                     // look at later entries.
                     if (_moduleId == GetCombinedModuleId(myManufacModulId.Value))
                     {
-                        if (NoahManager.DataModuleUnboundActionGuard.HasToCheckHidden(_dataType.TypeCode, _dataType.FormatExt, _dataType.FormatStd))  /* skip hidden or action types not supported by the generic datamodule*/
+                        if (NoahManager.DataModuleUnboundActionGuard.HasToCheckHidden(_dataType.Code, _dataType.FormatExt, _dataType.Format))  /* skip hidden or action types not supported by the generic datamodule*/
                         {
                             return false;
                         }
@@ -542,7 +542,7 @@ namespace Privevex.Noah.Modules
         /// <returns>true if editable, false if not</returns>
         private bool CanModuleEditAction()
         {
-            if (NoahManager.CurrentUserManufacModulIds.ModuleId == (int)ModuleEnum.InformationOrLSystemModule)
+            if (NoahManager.CurrentUserManufacModulIds.ManufactureModuleID(Global.Root.InstanceId) == (int)ModuleEnum.InformationOrLSystemModule)
             {
                 return true;
             }
@@ -596,7 +596,7 @@ namespace Privevex.Noah.Modules
 
             // The hidden flag is passed only when the data type needs a hidden check; otherwise
             // null is passed.
-            return NoahObject.UnboundActionStandardVersionIsCurrentOrIgnored(_actionGroup, NoahManager.DataModuleUnboundActionGuard.HasToCheckHidden(_dataType.TypeCode, _dataType.FormatExt, _dataType.FormatStd) ? _hidden : (bool?)null);
+            return NoahObject.UnboundActionStandardVersionIsCurrentOrIgnored(_actionGroup, NoahManager.DataModuleUnboundActionGuard.HasToCheckHidden(_dataType.Code, _dataType.FormatExt, _dataType.Format) ? _hidden : (bool?)null);
         }
 
         /// <summary>
@@ -607,7 +607,7 @@ namespace Privevex.Noah.Modules
         {
             // Like SetPrivateData, this rewrites all fields to the store and gives the action a
             // new Id.
-            Update(this._description, this._deviceType, this._moduleId, data, this._privateData, this._referencedActions, (Int16)this._dataType, null, null, this._hidden, this._actionGroup);
+            Update(this._description, this._deviceType, this._moduleId, data, this._privateData, this._referencedActions, this._dataType.Code, null, null, this._hidden, this._actionGroup);
         }
 
         /// <summary>

@@ -79,10 +79,10 @@ namespace Privevex.Noah.Modules
 
                 // The removed action is looked up by Id only, so if it is no longer in the session
                 // there is no replacement and references are just dropped.
-                if (addedUnboundActionId == 0 && removedUnboundAction != null && noahObject.Id != removedUnboundActionId &&
-                        noahObject.Description.Trim() == removedUnboundAction.Description.Trim())
+                if (addedUnboundActionId == 0 && removedUnboundAction != null && noahObject.ID(Global.Root.InstanceId) != removedUnboundActionId &&
+                        noahObject.Description(Global.Root.InstanceId).Trim() == removedUnboundAction.Description.Trim())
                 {
-                    addedUnboundActionId = noahObject.Id;
+                    addedUnboundActionId = noahObject.ID(Global.Root.InstanceId);
                 }
             }
 
@@ -90,14 +90,15 @@ namespace Privevex.Noah.Modules
             // not altered during the loop.
             foreach (IUnBoundAction referencedAction in referencedActions)
             {
-                referencedAction.RemoveReferenceTo(removedUnboundActionId);
+                int[] refs = referencedAction.ReferencedActionIDs(Global.Root.InstanceId).Where(id => id != removedUnboundActionId).ToArray();
 
                 // With no replacement found, the reference to the removed action is removed and
                 // not replaced.
                 if (addedUnboundActionId > 0)
                 {
-                    referencedAction.AddReferenceTo(addedUnboundActionId);
+                    refs = refs.Concat(new[] { addedUnboundActionId }).ToArray();
                 }
+                referencedAction.ReferencedActionIDs(Global.Root.InstanceId, refs);
             }
         }
 
@@ -122,7 +123,7 @@ namespace Privevex.Noah.Modules
         {
             // This handler never takes an event, whatever its id, so the chain always passes it
             // on.
-            if (args.EventId != NCEventId.UnBoundActionAt)
+            if (args.EventType != NCEventType.UnBoundActionAdded)
                 return false;
             return false;
         }

@@ -39,7 +39,7 @@ namespace Privevex.Noah.Modules
         {
             // Only the item references are copied; the copy shares its action objects with the
             // source.
-            _items.AddRange(clone._items);
+            items.AddRange(clone.items);
         }
 
         /// <summary>
@@ -52,7 +52,7 @@ namespace Privevex.Noah.Modules
         {
             get
             {
-                return _items[index];
+                return items[index];
             }
         }
 
@@ -84,7 +84,7 @@ namespace Privevex.Noah.Modules
             {
                 // This line uses the item's store object, so an action built without one throws
                 // here; the store also gives it its Id.
-                item._noahUnboundActionReference.Update(item.Description, item.DeviceType, item.ModuleId, item.GetPublicData(), item.GetPrivateData(), item.ReferencedActions, (Int16)item.DataType, false);
+                item._noahUnboundActionReference.Update(Global.Root.InstanceId, item.Description, item.DeviceType, item.ModuleId, item.GetPublicData(), item.GetPrivateData(), item.ReferencedActions, item.DataType.Code, null, null, false, null);
 
                 // The action is logged before it joins the collection.
                 LogAction(item, (int)PublicActionHistoryCallerTypeEnum.UnboundActionsAdd);
@@ -111,7 +111,7 @@ namespace Privevex.Noah.Modules
                 item.Parent = this;
             }
 
-            _items.Add(item);
+            items.Add(item);
 
             NoahObject.AddToContextIfItsNotOrIs(item);
 
@@ -127,7 +127,7 @@ namespace Privevex.Noah.Modules
         {
             var references = GetReferences(sourceUnboundAction, exitOnFirstItem: false);
             var referencedUnboundActions = new UnboundActions();
-            referencedUnboundActions._items.AddRange(references);
+            referencedUnboundActions.items.AddRange(references);
             return referencedUnboundActions;
         }
 
@@ -143,7 +143,7 @@ namespace Privevex.Noah.Modules
         {
             var referencedUnboundActions = new List<UnboundAction>();
 
-            foreach (UnboundAction item in _items)
+            foreach (UnboundAction item in items)
             {
                 bool isReferenceOrHigher;
                 if (item.ReferencedActions == null)
@@ -229,7 +229,7 @@ namespace Privevex.Noah.Modules
 
                 // Any action still referencing this one blocks removal, so references have to be
                 // removed first.
-                List<UnboundAction> references = new UnboundActionsReferenceFinder().FindReferences(_items, (UnboundAction)noaObj, true);
+                List<UnboundAction> references = new UnboundActionsReferenceFinder().FindReferences(items, (UnboundAction)noaObj, true);
 
                 if (references.Count > 0)
                 {
@@ -254,9 +254,9 @@ namespace Privevex.Noah.Modules
 
             // The stored record is deleted before the local list and references are updated, so a
             // failure after this leaves the record deleted while the collection is unchanged.
-            item._noahUnboundActionReference.Delete();
+            Global.Root.NoahClientInstance.PurgeUnBoundAction(Global.Root.InstanceId, item.Id, item.DataType.Code);
 
-            _items.Remove(item);
+            items.Remove(item);
 
             if (API.NoahManager.CurrentUnboundActionManager != null)
             {

@@ -42,9 +42,9 @@ namespace Privevex.Noah.Modules
             _noahUserReference = user;
 
             // This constructor reads the user without a null check, so a null user throws here.
-            _initials = user.Initials;
-            _name = user.Name;
-            _setup = user.SetupData;
+            _initials = user.UserInitials(Global.Root.InstanceId);
+            _name = user.UserName(Global.Root.InstanceId);
+            _setup = user.GetUserSetup(Global.Root.InstanceId, Global.Root.ModuleId);
         }
 
         /// <summary>
@@ -100,7 +100,7 @@ namespace Privevex.Noah.Modules
         {
             // The store is written first, so the cached copy changes only if that write does not
             // throw.
-            _noahUserReference.SetSetup(data, internalUpdate);
+            _noahUserReference.PutUserSetup(Global.Root.InstanceId, Global.Root.ModuleId, data);
 
             _setup = data;
         }
@@ -113,7 +113,7 @@ namespace Privevex.Noah.Modules
             log.Debug("DeleteSetupData");
             // Null clears the setup in the store; the cache is cleared only after that call
             // returns.
-            _noahUserReference.SetSetup(null);
+            _noahUserReference.DeleteUserSetup(Global.Root.InstanceId, Global.Root.ModuleId);
 
             _setup = null;
         }

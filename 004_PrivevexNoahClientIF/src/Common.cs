@@ -230,7 +230,22 @@ namespace Privevex.Noah.ClientIF
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static NoahProperties GetNoahProperties()
         {
-            return null;
+            NoahProperties np = new NoahProperties();
+            np.ClientVersion = NoahClientVersion;
+            np.ServerVersion = NoahClientConnect.ServerVersion;
+            np.DatabaseBlobs = NoahClientConnect.DatabaseBlobs;
+            try
+            {
+                int userId, patientId;
+                string userName, patientName, serverName;
+                bool? modulesCanSetPatient;
+                new NoahClientConnect().GetNoahClientDataNoConnectCall(out userId, out userName, out patientId, out patientName, out serverName, false, out modulesCanSetPatient);
+                np.ModulesCanSetPatient = modulesCanSetPatient;
+            }
+            catch (System.Runtime.Remoting.RemotingException)
+            {
+            }
+            return np;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -5,6 +5,9 @@ using System.Runtime.Remoting.Channels;
 using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.CompilerServices;
 using Privevex.Noah.Common.Data;
+using System.Collections;
+using System.Diagnostics;
+using System.Runtime.Serialization.Formatters;
 
 namespace Privevex.Noah.ClientIF
 {
@@ -71,31 +74,44 @@ namespace Privevex.Noah.ClientIF
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void CurrentDomain_ProcessExit(object sender, EventArgs e)
         {
+            lock (ProcessShutdownLocker)
+            {
+                if (Channel != null)
+                    ChannelServices.UnregisterChannel(Channel);
+                Channel = null;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void GetNoahClientDataNoConnectCall(out int CurrentUserID, out string CurentUserName, out int CurrentPatientID, out string CurrentPatientName, out string ServerName,
             bool SetTimeAllDisconnected, out bool? ModulesCanSetPatient)
         {
-            CurrentUserID = 0;
-            CurentUserName = "";
-            CurrentPatientID = 0;
-            CurrentPatientName = "";
-            ServerName = "";
-            ModulesCanSetPatient = null;
+            bool modulesCanSetPatient;
+            SetupChannel();
+            CreateINoahClient().GetNoahClientDataNoConnectCall(out CurrentUserID, out CurentUserName, out CurrentPatientID, out CurrentPatientName, out ServerName,
+                SetTimeAllDisconnected, out modulesCanSetPatient);
+            ModulesCanSetPatient = modulesCanSetPatient;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CheckServerAvailabilityNoConnectCall(string Server, int PortNo = 8200, int Timeout = 2500)
         {
-            return true;
+            SetupChannel();
+            try
+            {
+                return CreateINoahClient().CheckServerAvailabilityNoConnectCall(Server, PortNo, Timeout);
+            }
+            catch (RemotingException)
+            {
+                return false;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void NoahConsoleActionRetrieveNoConnectCall(out NoahConsoleAction Action, out NoahConsoleActionIcon Icon, out string Text, out int Timeout, out bool More)
         {
-            Action = NoahConsoleAction.NoAction;
-            Icon = NoahConsoleActionIcon.NoIcon;
+            Action = NoahConsoleAction.NoActionFound;
+            Icon = NoahConsoleActionIcon.None;
             Text = "";
             // The out values always have defaults: no action, no icon, empty text, a 1000 ms
             // timeout, and no more items.
@@ -179,12 +195,28 @@ namespace Privevex.Noah.ClientIF
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static void SetupChannel()
         {
+            lock (typeof(NoahClientConnect))
+            {
+                if (Channel != null)
+                    return;
+                // The client listens on a port of its own, so the host can call the event and
+                // callback wrappers back.
+                IDictionary props = new Hashtable();
+                props["portName"] = ServerName + "Client" + Process.GetCurrentProcess().Id;
+                props["name"] = props["portName"];
+                BinaryServerFormatterSinkProvider serverSink = new BinaryServerFormatterSinkProvider();
+                serverSink.TypeFilterLevel = TypeFilterLevel.Full;
+                Channel = new IpcChannel(props, new BinaryClientFormatterSinkProvider(), serverSink);
+                ChannelServices.RegisterChannel(Channel, false);
+                ProcessShutdownLocker = new object();
+                AppDomain.CurrentDomain.ProcessExit += CurrentDomain_ProcessExit;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private INoahClient CreateINoahClient()
         {
-            return null;
+            return (INoahClient)Activator.GetObject(typeof(INoahClient), Protocol + "://" + ServerPort + "/" + URI);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -193,17 +225,46 @@ namespace Privevex.Noah.ClientIF
             // The out parameter must be assigned on every path, so it is set to InstanceIDNotSet
             // first.
             InstanceID = Common.InstanceIDNotSet;
-            return null;
+            lock (ConnectLocker)
+            {
+                SetupChannel();
+                m_NOAHClient = CreateINoahClient();
+                m_EventHandlerWrap = new EventHandlerWrap(ed, EventFctResetLocker);
+                if (callback is IMSCallBack)
+                    m_CallBackWrap = new MSCallBackWrap((IMSCallBack)callback);
+                else if (callback != null)
+                    m_CallBackWrap = new BSCallBackWrap((IBSCallBack)callback);
+                m_NOAHClient.Initialize(ed == null ? null : new NCEventDelegate(m_EventHandlerWrap.EventFct), ServerName, ServerTCPPort, ConnectType,
+                    m_CallBackWrap, (uint)Process.GetCurrentProcess().SessionId, Environment.UserName,
+                    Process.GetCurrentProcess().MainModule.FileName, out InstanceID);
+                m_InstanceID = InstanceID;
+                m_EventHandlerWrap.SetInstanceID(InstanceID);
+                ServerVersion = m_NOAHClient.GetServerVersion(InstanceID);
+                DatabaseBlobs = m_NOAHClient.GetDatabaseBlobs(InstanceID);
+                return m_NOAHClient;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void Disconnect(int InstanceID)
         {
+            lock (ConnectLocker)
+            {
+                if (m_EventHandlerWrap != null)
+                    m_EventHandlerWrap.ResetEventFct();
+                if (m_NOAHClient != null)
+                    m_NOAHClient.Uninitialize(InstanceID);
+                m_NOAHClient = null;
+                m_InstanceID = Common.InstanceIDNotSet;
+                ServerVersion = null;
+                DatabaseBlobs = null;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void DisconnectThread(object InstanceIDObject)
         {
+            Disconnect((int)InstanceIDObject);
         }
     }
 
@@ -220,6 +281,8 @@ namespace Privevex.Noah.ClientIF
         [MethodImpl(MethodImplOptions.NoInlining)]
         public EventHandlerWrap(NCEventDelegate ed, Object eventFctResetLock)
         {
+            CallbackEventFct = ed;
+            EventFctResetLocker = eventFctResetLock;
         }
 
         /// <summary>
@@ -235,16 +298,24 @@ namespace Privevex.Noah.ClientIF
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SetInstanceID(int IID)
         {
+            InstanceID = IID;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void ResetEventFct()
         {
+            lock (EventFctResetLocker)
+                CallbackEventFct = null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void EventFct(INCEventArgs ea)
         {
+            NCEventDelegate ed;
+            lock (EventFctResetLocker)
+                ed = CallbackEventFct;
+            if (ed != null)
+                ed(ea);
         }
     }
 
@@ -259,28 +330,25 @@ namespace Privevex.Noah.ClientIF
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BSCallBackWrap(IBSCallBack cb)
         {
+            CBFct = cb;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool Login(out int UserID)
         {
-            // The out value is always assigned, as the language requires.
-            UserID = 0;
-            return true;
+            return CBFct.Login(out UserID);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool SetPatientIDByInfo(int[] PatientIDs, out int PatientID)
         {
-            PatientID = 0;
-            return true;
+            return CBFct.SetPatientIDByInfo(PatientIDs, out PatientID);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool GetPatientIDsByInfo(object PatientInfo, out int[] PatientID)
         {
-            PatientID = null;
-            return true;
+            return CBFct.GetPatientIDsByInfo(PatientInfo, out PatientID);
         }
 
         /// <summary>
@@ -305,18 +373,19 @@ namespace Privevex.Noah.ClientIF
         [MethodImpl(MethodImplOptions.NoInlining)]
         public MSCallBackWrap(IMSCallBack cb)
         {
+            CBFct = cb;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CanSwitchPatient()
         {
-            return true;
+            return CBFct.CanSwitchPatient();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool AcceptToDisconnect()
         {
-            return true;
+            return CBFct.AcceptToDisconnect();
         }
 
         /// <summary>
