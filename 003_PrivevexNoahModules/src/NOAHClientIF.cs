@@ -291,11 +291,7 @@ namespace Privevex.Noah.Modules
 		public List<Registration.Protocol> Protocols { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 		public List<Registration.DataType> ActionShow { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 		public List<Registration.DataType> ActionMake { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
-		/// <summary>
-		/// This getter always returns true, and the setter has no effect, so the stored value is
-		/// never read back.
-		/// </summary>
-		public bool Show { [MethodImpl(MethodImplOptions.NoInlining)] get { return true; } [MethodImpl(MethodImplOptions.NoInlining)] set { } }
+		public bool Show { [MethodImpl(MethodImplOptions.NoInlining)] get { return _show; } [MethodImpl(MethodImplOptions.NoInlining)] set { _show = value; } }
 		public string PrintHandler { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 		public string HelpPath { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }
 		public string ButtonDLLPath { [MethodImpl(MethodImplOptions.NoInlining)] get; [MethodImpl(MethodImplOptions.NoInlining)] set; }

@@ -8,8 +8,8 @@ using log4net;
 namespace Privevex.Noah.Modules
 {
 	/// <summary>
-	/// Groups the registration calls for modules and action converters; Dispose and Dispose(bool)
-	/// take no action here.
+	/// Groups the registration calls for modules and action converters; each call connects to the
+	/// host, and Dispose disconnects.
 	/// </summary>
 	public class Registration : IDisposable
 	{
@@ -129,49 +129,66 @@ namespace Privevex.Noah.Modules
 		private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 
 		/// <summary>
-		/// Always returns true here, so a caller cannot detect a failed registration from the
-		/// result.
+		/// Registers a .NET converter assembly (version type Noah4); returns the host's answer.
 		/// </summary>
 		public bool RegisterActionConverter(string path, short dataType, short fromDataFmt, short toDataFmt, bool validateFlag)
 		{
-			return true;
+			Connect();
+			return _theClient.RegisterActionConverter(_instanceId, NoahVersionType.Noah4, path, dataType, fromDataFmt, toDataFmt, validateFlag);
 		}
 
 		public bool RegisterModule(RegistrationData regData)
 		{
-			return true;
+			Connect();
+			return _theClient.RegisterModule4(_instanceId, regData.ManufacturerId, regData.ManufacturerModuleId, regData.ReplaceManufacturerModuleId,
+				regData.ModuleName, regData.Version, regData.ModuleCategory, regData.ExePath, regData.ButtonDLLPath, regData.HelpPath, regData.PrintHandler,
+				regData.Show, DataDescrs(regData.ActionMake), DataDescrs(regData.ActionShow),
+				regData.Protocols == null ? null : regData.Protocols.ConvertAll(p => _theClient.IProtocolCreate(_instanceId, p.Code, DataDescrs(p.DataTypes))),
+				regData.ModuleAlias == null ? null : regData.ModuleAlias.ConvertAll(a => _theClient.IManufacModulIdsCreate(_instanceId, a.ManufacturerId, a.ModuleId)),
+				regData.IMCServer, regData.UninstallCmd);
+		}
+
+		private List<IDataDescr> DataDescrs(List<DataType> dataTypes)
+		{
+			return dataTypes == null ? null : dataTypes.ConvertAll(d => _theClient.IDataDescrCreate(_instanceId, d.DataTypeCode, d.DataFmtStd));
 		}
 
 		private void Connect()
 		{
+			if (_theClient != null)
+				return;
+			_noahClientConnection = new NoahClientConnect();
+			_theClient = _noahClientConnection.Connect(null, NoahAppType.Register4, out _instanceId);
 		}
 
 		private void Disconnect()
 		{
+			if (_theClient != null)
+				_noahClientConnection.Disconnect(_instanceId);
+			_theClient = null;
 		}
 
-		/// <summary>
-		/// Always returns true, whatever the arguments.
-		/// </summary>
 		public bool UnRegisterActionConverter(short dataType, short fromDataFmt, short toDataFmt, bool validateFlag)
 		{
-			return true;
+			Connect();
+			return _theClient.UnregisterActionConverter(_instanceId, dataType, fromDataFmt, toDataFmt, validateFlag);
 		}
 
-		/// <summary>
-		/// Always returns true; the ids are not checked.
-		/// </summary>
 		public bool UnRegisterModule(int manufacturerId, int manufacturerModuleId)
 		{
-			return true;
+			Connect();
+			return _theClient.UnregisterModule(_instanceId, manufacturerId, manufacturerModuleId);
 		}
 
 		public void Dispose()
 		{
+			Dispose(true);
 		}
 
 		protected virtual void Dispose(bool disposing)
 		{
+			if (disposing)
+				Disconnect();
 		}
 	}
 }
