@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using Noah4SampleModule;
 
@@ -11,9 +13,32 @@ namespace Tests
     {
         public readonly Noah4SampleMainForm Form = new Noah4SampleMainForm();
 
+        private readonly Queue<Action<Form>> _answers = new Queue<Action<Form>>();
+        private readonly Timer _timer = new Timer { Interval = 100 };
+
         public SampleModule()
         {
             Form.Show();
+            _timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Visible);
+                if (dialog != null && _answers.Count > 0)
+                    _answers.Dequeue()(dialog);
+            };
+            _timer.Start();
+        }
+
+        /// <summary>
+        /// Answers the next dialog or message box: sets its controls, then clicks the button.
+        /// </summary>
+        public void Answer(string button, Action<Form> setup = null)
+        {
+            _answers.Enqueue(dialog =>
+            {
+                if (setup != null)
+                    setup(dialog);
+                dialog.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+            });
         }
 
         public TextBox Messages { get { return SampleFormTests.Find<TextBox>(Form, "messages"); } }
@@ -31,6 +56,7 @@ namespace Tests
 
         public void Dispose()
         {
+            _timer.Dispose();
             Form.Close();
             Form.Dispose();
         }

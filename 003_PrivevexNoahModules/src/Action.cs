@@ -45,6 +45,8 @@ namespace Privevex.Noah.Modules
         public Action() : base()
         {
             ActionLock = new object();
+            // A new action belongs to the connected module.
+            _moduleId = Global.Root.ModuleId;
         }
 
         internal Action(Actions parent)

@@ -52,7 +52,7 @@ namespace Privevex.Noah.Modules
             int sessionId;
             Client.AddActions(iid, actions.Select(a => a.Description).ToArray(), actions.Select(a => a.DeviceType).ToArray(),
                 actions.Select(a => a.DataType.Format).ToArray(), actions.Select(a => a.DataType.FormatExt).ToArray(),
-                actions.Select(a => Global.Root.ModuleId).ToArray(), actions.Select(a => a.DataType.Code).ToArray(),
+                actions.Select(a => a.ModuleId).ToArray(), actions.Select(a => a.DataType.Code).ToArray(),
                 actions.Select(a => a.GetPublicData()).ToArray(), actions.Select(a => a.GetPrivateData()).ToArray(),
                 actions.Select(a => a.ReferencedActions).ToArray(), actions.Select(a => a.Hidden).ToArray(),
                 actions.Select(a => a.ActionGroup).ToArray(), out ids, out sessionId);

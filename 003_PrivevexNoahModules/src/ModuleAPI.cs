@@ -56,9 +56,15 @@ namespace Privevex.Noah.Modules
 
         public void Disconnect()
         {
-            if (Client != null)
-                Client.DisconnectModule(_root.InstanceId, _tableHandle);
-            _root.Dispose();
+            try
+            {
+                if (Client != null)
+                    Client.DisconnectModule(_root.InstanceId, _tableHandle);
+            }
+            finally
+            {
+                _root.Dispose();
+            }
         }
 
         public bool IsNoahAlive()

@@ -109,13 +109,15 @@ namespace Privevex.Noah.Modules
 
 		private void CloseRemoting()
 		{
-			if (_noahClientRemotingConnection != null && _instanceId != ClientIF.Common.InstanceIDNotSet)
-				_noahClientRemotingConnection.Disconnect(_instanceId);
+			NoahClientConnect connection = _noahClientRemotingConnection;
+			int instanceId = _instanceId;
 			_noahClientRemotingConnection = null;
 			NoahClientInstance = null;
 			_instanceId = ClientIF.Common.InstanceIDNotSet;
 			_remotingInitialized = false;
 			Initialized = false;
+			if (connection != null && instanceId != ClientIF.Common.InstanceIDNotSet)
+				connection.Disconnect(instanceId);
 		}
 
 		internal void DisconnectEventHandler(object sender, ElapsedEventArgs e)

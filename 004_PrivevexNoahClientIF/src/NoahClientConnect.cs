@@ -252,12 +252,13 @@ namespace Privevex.Noah.ClientIF
             {
                 if (m_EventHandlerWrap != null)
                     m_EventHandlerWrap.ResetEventFct();
-                if (m_NOAHClient != null)
-                    m_NOAHClient.Uninitialize(InstanceID);
+                INoahClient client = m_NOAHClient;
                 m_NOAHClient = null;
                 m_InstanceID = Common.InstanceIDNotSet;
                 ServerVersion = null;
                 DatabaseBlobs = null;
+                if (client != null)
+                    client.Uninitialize(InstanceID);
             }
         }
 
