@@ -14,18 +14,30 @@ namespace Tests
         public readonly Noah4SampleMainForm Form = new Noah4SampleMainForm();
 
         private readonly Queue<Action<Form>> _answers = new Queue<Action<Form>>();
-        private readonly Timer _timer = new Timer { Interval = 100 };
+        private readonly System.Threading.Timer _timer;
 
         public SampleModule()
         {
             Form.Show();
-            _timer.Tick += (s, e) =>
+            // Dialogs may be shown by the host's callbacks on other threads, so they are looked for
+            // from a thread of their own and answered on their own thread.
+            _timer = new System.Threading.Timer(state => AnswerOpenDialog(), null, 100, 100);
+        }
+
+        private void AnswerOpenDialog()
+        {
+            lock (_answers)
             {
-                Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Visible);
-                if (dialog != null && _answers.Count > 0)
-                    _answers.Dequeue()(dialog);
-            };
-            _timer.Start();
+                try
+                {
+                    Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f != Form && f.Visible && f.IsHandleCreated);
+                    if (dialog != null && _answers.Count > 0 && dialog.Controls.OfType<Button>().Any())
+                        dialog.BeginInvoke(_answers.Dequeue(), dialog);
+                }
+                catch (InvalidOperationException)
+                {
+                }
+            }
         }
 
         /// <summary>
@@ -33,12 +45,14 @@ namespace Tests
         /// </summary>
         public void Answer(string button, Action<Form> setup = null)
         {
-            _answers.Enqueue(dialog =>
+            Action<Form> answer = dialog =>
             {
                 if (setup != null)
                     setup(dialog);
                 dialog.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
-            });
+            };
+            lock (_answers)
+                _answers.Enqueue(answer);
         }
 
         public TextBox Messages { get { return SampleFormTests.Find<TextBox>(Form, "messages"); } }

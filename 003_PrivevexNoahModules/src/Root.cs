@@ -143,6 +143,18 @@ namespace Privevex.Noah.Modules
 				_moduleAPICallBack = eventHandler;
 				ModuleId = moduleId;
 				_callback = callback;
+				// The process holds one connection: a connection left from an earlier module is closed.
+				if (_remotingInitialized)
+				{
+					try
+					{
+						CloseRemoting();
+					}
+					catch (Exception ex)
+					{
+						log.Warn("Earlier connection not closed", ex);
+					}
+				}
 				SetUpRemoting();
 				Initialized = true;
 			}

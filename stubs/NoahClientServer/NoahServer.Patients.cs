@@ -189,7 +189,7 @@ namespace NoahClientServer
             if (ClientIDs != null && ClientIDs.Length == 1)
             {
                 ClientID = ClientIDs[0];
-                return SwitchPatient(ClientID);
+                return SwitchPatient(ClientID, InstanceID);
             }
             Console.WriteLine("choose the patient: patient <id>; candidates: " + (ClientIDs == null || ClientIDs.Length == 0 ? "any of "
                 + string.Join(" ", _data.Patients.Select(p => p.Id)) : string.Join(" ", ClientIDs)));
@@ -197,14 +197,14 @@ namespace NoahClientServer
         }
 
         /// <summary>
-        /// Asks each connected module; when all accept, the patient changes and the modules that
-        /// close on a switch are asked to close.
+        /// Asks each connected module but the one that asked for the switch; when all accept, the
+        /// patient changes and the modules that close on a switch are asked to close.
         /// </summary>
-        public bool SwitchPatient(int id)
+        public bool SwitchPatient(int id, int requester = 0)
         {
             HostPatient patient = _data.Patients.Single(p => p.Id == id);
             List<HostClient> modules = ConnectedModules();
-            foreach (HostClient module in modules)
+            foreach (HostClient module in modules.Where(m => m.Id != requester))
             {
                 bool accepted = module.Callback == null || ((IMSCallBack)module.Callback).CanSwitchPatient();
                 Console.WriteLine("instance {0}: switch to patient {1} {2}", module.Id, id, accepted ? "accepted" : "declined");
