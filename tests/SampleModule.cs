@@ -55,6 +55,14 @@ namespace Tests
                 _answers.Enqueue(answer);
         }
 
+        /// <summary>
+        /// Answers the next file dialog with the file's path.
+        /// </summary>
+        public void AnswerFile(string path)
+        {
+            Answer("Open", d => d.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path);
+        }
+
         public TextBox Messages { get { return SampleFormTests.Find<TextBox>(Form, "messages"); } }
 
         public void Click(string button)

@@ -45,8 +45,9 @@ namespace Privevex.Noah.Modules
         public Action() : base()
         {
             ActionLock = new object();
-            // A new action belongs to the connected module.
+            // A new action belongs to the connected module and to a session not stored yet.
             _moduleId = Global.Root.ModuleId;
+            _parent = new Actions(new Session((Sessions)null));
         }
 
         internal Action(Actions parent)
@@ -327,7 +328,7 @@ namespace Privevex.Noah.Modules
                         Convert.ToBoolean(aCon.ValidateFlag))
                     {
                         var converter = Parent.Parent.NoahDataConvertReference.GetConverter(aCon.CLSID);
-                        int validateOK = ((INCDataConvert)converter).Validate(NoahActionReference);
+                        int validateOK = ((INCDataConvert)converter).Validate(NoahActionReference ?? new ActionData(this));
                         if (validateOK == 1)
                         {
                             isValid = true;
@@ -340,7 +341,7 @@ namespace Privevex.Noah.Modules
             }
 
             if (!isValid)
-                throw new ApplicationException("Invalid data!");
+                throw new FormatException("Invalid data!");
         }
 
         public DateTime ActionGroup

@@ -21,10 +21,20 @@ namespace Privevex.Noah.Modules
         { }
 
         internal ActionConverter(IActionConverter clone)
-        { }
+        {
+            int iid = Global.Root.InstanceId;
+            _CLSID = clone.ClassPath(iid);
+            _datatype = clone.DataType(iid);
+            _fromDataFmt = clone.FromDataFmt(iid);
+            _toDataFmt = clone.ToDataFmt(iid);
+            _validateFlag = clone.ValidateFlag(iid);
+            _versionType = clone.VersionType(iid);
+        }
 
-        internal ActionConverter(IActionConverter clone, ActionConverters parent)
-        { }
+        internal ActionConverter(IActionConverter clone, ActionConverters parent) : this(clone)
+        {
+            _parent = parent;
+        }
 
         public string CLSID { get { return _CLSID; } set { _CLSID = value; } }
         public short DataType { get { return _datatype; } set { _datatype = value; } }

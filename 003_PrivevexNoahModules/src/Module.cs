@@ -280,9 +280,18 @@ namespace Privevex.Noah.Modules
             get { return _logoDllPath; }
             set { _logoDllPath = value; }
         }
+        /// <summary>
+        /// The host's registered action converters.
+        /// </summary>
         internal ActionConverters ActionConverters
         {
-            get { throw new NotImplementedException(); }
+            get
+            {
+                ActionConverters converters = new ActionConverters();
+                foreach (IActionConverter converter in Global.Root.NoahClientInstance.GetActionConverters(Global.Root.InstanceId))
+                    converters.Add(new ActionConverter(converter, converters));
+                return converters;
+            }
         }
         #endregion // Public Properties
 

@@ -70,9 +70,15 @@ namespace Privevex.Noah.Modules
 
 		public Sessions Parent => _parent;
 
-		internal Modules Handlers { get { throw new NotImplementedException(); } }
+		/// <summary>
+		/// The module that handles this session's actions: the connected one.
+		/// </summary>
+		internal IEnumerable<Module> Handlers
+		{
+			get { return new Modules { Filter = new ModuleFilter() }.Where(m => m.ModuleId == Global.Root.ModuleId); }
+		}
 
-		internal NoahDataConvert NoahDataConvertReference { get { throw new NotImplementedException(); } }
+		internal NoahDataConvert NoahDataConvertReference { get; } = new NoahDataConvert();
 
 		private void UpdateAllActionReferences(int removedActionId)
 		{

@@ -35,3 +35,19 @@ namespace Privevex.Noah.ClientIF
     {
     }
 }
+
+namespace Privevex.Noah.ClientIF
+{
+    /// <summary>
+    /// Implemented by the class of a converter assembly: converts and validates action data.
+    /// </summary>
+    public interface INCDataConvert
+    {
+        /// <summary>
+        /// 1 when the action's data is valid.
+        /// </summary>
+        int Validate(IAction action);
+
+        byte[] Convert(IAction action, short toFormat);
+    }
+}
