@@ -93,8 +93,9 @@ namespace Privevex.Noah.Modules
                 else if (arg.Equals(PrintArg, StringComparison.OrdinalIgnoreCase))
                     info.Print = true;
             }
-            if (info.ActionId != null && Client != null)
-                info.Action = CurrentPatient.FindAction(info.ActionId.Value);
+            Patient patient = Client == null ? null : CurrentPatient;
+            if (info.ActionId != null && patient != null)
+                info.Action = patient.FindAction(info.ActionId.Value);
             return info;
         }
 

@@ -148,19 +148,45 @@ namespace Privevex.Noah.Modules
 		internal Protocol() { }
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal Protocol(Protocol clone) { }
+		internal Protocol(Protocol clone)
+		{
+			_number = clone._number;
+			_dataTypes = clone._dataTypes;
+			_parent = clone._parent;
+		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal Protocol(Privevex.Noah.ClientIF.IProtocol clone) { }
+		internal Protocol(Privevex.Noah.ClientIF.IProtocol clone)
+		{
+			int iid = Global.Root.InstanceId;
+			_number = clone.Code(iid);
+			_dataTypes = new DataTypes();
+			foreach (IDataDescr dataType in clone.DataTypes(iid) ?? new List<IDataDescr>())
+				_dataTypes.Add(new DataType(dataType));
+		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public Protocol Copy() { return default(Protocol); }
+		public Protocol Copy() { return new Protocol(this); }
 
-		public DataTypes DataTypes { [MethodImpl(MethodImplOptions.NoInlining)] get { return default(DataTypes); } }
-		public short Number { [MethodImpl(MethodImplOptions.NoInlining)] get { return default(short); } }
-		public Protocols Parent { [MethodImpl(MethodImplOptions.NoInlining)] get { return default(Protocols); } [MethodImpl(MethodImplOptions.NoInlining)] internal set { } }
+		public DataTypes DataTypes { [MethodImpl(MethodImplOptions.NoInlining)] get { return _dataTypes; } }
+		public short Number { [MethodImpl(MethodImplOptions.NoInlining)] get { return _number; } }
+		public Protocols Parent { [MethodImpl(MethodImplOptions.NoInlining)] get { return _parent; } [MethodImpl(MethodImplOptions.NoInlining)] internal set { _parent = value; } }
 
 		internal string Name { get { return Number.ToString(); } }
+
+		/// <summary>
+		/// Protocols are the same when their numbers are, as a module filter compares them.
+		/// </summary>
+		public override bool Equals(object obj)
+		{
+			Protocol other = obj as Protocol;
+			return other != null && other._number == _number;
+		}
+
+		public override int GetHashCode()
+		{
+			return _number;
+		}
 
 		private readonly DataTypes _dataTypes;
 	}

@@ -93,17 +93,23 @@ namespace Privevex.Noah.Modules
 
 		internal string LNS => _lns;
 
+		private ModuleCategories _moduleCategories;
+
 		/// <summary>
-		/// The host's module categories.
+		/// The host's module categories, read once a connection, so that a module's category is
+		/// the same object each time.
 		/// </summary>
 		internal ModuleCategories ModuleCategories
 		{
 			get
 			{
-				ModuleCategories categories = new ModuleCategories();
-				foreach (IModuleCategory category in NoahClientInstance.GetModuleCategories(InstanceId))
-					categories.Add(new ModuleCategory(category, categories));
-				return categories;
+				if (_moduleCategories == null)
+				{
+					_moduleCategories = new ModuleCategories();
+					foreach (IModuleCategory category in NoahClientInstance.GetModuleCategories(InstanceId))
+						_moduleCategories.Add(new ModuleCategory(category, _moduleCategories));
+				}
+				return _moduleCategories;
 			}
 		}
 
@@ -115,6 +121,7 @@ namespace Privevex.Noah.Modules
 			NoahClientInstance = null;
 			_instanceId = ClientIF.Common.InstanceIDNotSet;
 			_remotingInitialized = false;
+			_moduleCategories = null;
 			Initialized = false;
 			if (connection != null && instanceId != ClientIF.Common.InstanceIDNotSet)
 				connection.Disconnect(instanceId);

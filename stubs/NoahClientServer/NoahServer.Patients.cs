@@ -141,7 +141,7 @@ namespace NoahClientServer
             NCRCode rc;
             lock (_sync)
                 rc = !_data.Modules.Any(m => m.Id == ModuleID) ? NCRCode.ModuleDoNotExist
-                    : _clients.Values.Any(c => c.ModuleId == ModuleID && c.TableHandle != 0) ? NCRCode.ModuleAlreadyRunning : NCRCode.Ok;
+                    : _clients.Values.Any(c => c.Id != InstanceID && c.ModuleId == ModuleID && c.TableHandle != 0) ? NCRCode.ModuleAlreadyRunning : NCRCode.Ok;
             Console.WriteLine("instance {0}: may module {1} start? {2}", InstanceID, ModuleID, rc);
             return rc;
         }
