@@ -1,5 +1,11 @@
 using System.Xml;
 using System.Windows;
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Globalization;
+using System.Net;
+using System.Web.Script.Serialization;
 
 namespace PRIVEVEX.Noah.CommonUtil
 {
@@ -39,48 +45,111 @@ namespace PRIVEVEX.Noah.CommonUtil
         {
         }
 
-        private void SetValues(string json)
+        /// <summary>
+        /// The services' base addresses, from the settings FreegeoipUrl and IpinfoUrl.
+        /// </summary>
+        private static string FreegeoipUrl
         {
+            get { return ConfigurationManager.AppSettings["FreegeoipUrl"] ?? "http://freegeoip.net/xml/"; }
         }
 
-        private string GetGeoLocation()
+        private static string IpinfoUrl
         {
-            return null;
+            get { return ConfigurationManager.AppSettings["IpinfoUrl"] ?? "http://ipinfo.io/"; }
         }
 
         /// <summary>
-        /// As written it returns null for every document and tag.
+        /// Sets the properties from the ipinfo service's JSON answer; "loc" holds latitude and
+        /// longitude separated by a comma.
+        /// </summary>
+        private void SetValues(string json)
+        {
+            Dictionary<string, object> values = new JavaScriptSerializer().Deserialize<Dictionary<string, object>>(json);
+            Func<string, string> value = key => values.ContainsKey(key) ? values[key] as string : null;
+            IP = value("ip");
+            CountryCode = value("country");
+            RegionName = value("region");
+            City = value("city");
+            ZipCode = value("postal");
+            TimeZone = value("timezone");
+            string[] loc = (value("loc") ?? "").Split(',');
+            Latitude = loc.Length == 2 ? loc[0] : null;
+            Longitude = loc.Length == 2 ? loc[1] : null;
+        }
+
+        /// <summary>
+        /// The location as text: city, region and country.
+        /// </summary>
+        private string GetGeoLocation()
+        {
+            return string.Format("{0}, {1}, {2}", City, RegionName, CountryName ?? CountryCode);
+        }
+
+        /// <summary>
+        /// The text of the first element named Tag, or null when the document has none.
         /// </summary>
         private static string GetXMLValue(XmlDocument doc, string Tag)
         {
-            return null;
+            XmlNodeList nodes = doc.GetElementsByTagName(Tag);
+            return nodes.Count == 0 ? null : nodes[0].InnerText;
         }
 
         private void GetGeoLocationFreegeoip1(string ip)
         {
+            XmlDocument doc = new XmlDocument();
+            using (WebClient client = new WebClient())
+                doc.LoadXml(client.DownloadString(FreegeoipUrl + ip));
+            IP = GetXMLValue(doc, "IP");
+            CountryCode = GetXMLValue(doc, "CountryCode");
+            CountryName = GetXMLValue(doc, "CountryName");
+            RegionCode = GetXMLValue(doc, "RegionCode");
+            RegionName = GetXMLValue(doc, "RegionName");
+            City = GetXMLValue(doc, "City");
+            ZipCode = GetXMLValue(doc, "ZipCode");
+            TimeZone = GetXMLValue(doc, "TimeZone");
+            Latitude = GetXMLValue(doc, "Latitude");
+            Longitude = GetXMLValue(doc, "Longitude");
+            MetroCode = GetXMLValue(doc, "MetroCode");
         }
 
         private bool GetGeoLocationIpinfo1(string ip)
         {
-            return true;
+            using (WebClient client = new WebClient())
+                SetValues(client.DownloadString(IpinfoUrl + ip + "/json"));
+            return !string.IsNullOrEmpty(CountryCode);
         }
 
         /// <summary>
-        /// Queries the freegeoip service for the given address. As written it always returns true
-        /// and sets no properties.
+        /// Queries the freegeoip service for the given address; false when the service cannot
+        /// place it or cannot be reached.
         /// </summary>
         public bool GetGeoLocationFreegeoip(string IP)
         {
-            return true;
+            try
+            {
+                GetGeoLocationFreegeoip1(IP);
+                return !string.IsNullOrEmpty(CountryCode);
+            }
+            catch (WebException)
+            {
+                return false;
+            }
         }
 
         /// <summary>
-        /// Queries the ipinfo service for the given address. As written it always returns true and
-        /// sets no properties.
+        /// Queries the ipinfo service for the given address; false when the service cannot place
+        /// it or cannot be reached.
         /// </summary>
         public bool GetGeoLocationIpinfo(string ip)
         {
-            return true;
+            try
+            {
+                return GetGeoLocationIpinfo1(ip);
+            }
+            catch (WebException)
+            {
+                return false;
+            }
         }
         /// <summary>
         /// Each row pairs a continent abbreviation with its display name. Abbreviations are unique,
@@ -359,6 +428,9 @@ namespace PRIVEVEX.Noah.CommonUtil
         /// </summary>
         private string GetContinentFromCountry(string CountryCode)
         {
+            for (int i = 0; i < ContryContinent.GetLength(0); i++)
+                if (ContryContinent[i, 0] == CountryCode)
+                    return ContryContinent[i, 1];
             return null;
         }
 
@@ -367,35 +439,42 @@ namespace PRIVEVEX.Noah.CommonUtil
     /// </summary>
     private string ContinentFullNameFromAbb(string abb)
         {
+            for (int i = 0; i < ContinentToFullName.GetLength(0); i++)
+                if (ContinentToFullName[i, 0] == abb)
+                    return ContinentToFullName[i, 1];
             return null;
         }
 
         /// <summary>
-        /// Maps a continent abbreviation to the Continent enum. As written it always returns
-        /// Continent.NotDetected whatever abbreviation is passed.
+        /// Maps a continent abbreviation to the Continent enum; Continent.NotDetected for one that
+        /// is not in ContinentToFullName.
         /// </summary>
         public Continent ContinentFromAbb( string abb)
         {
-            return Continent.NotDetected;
+            string name = ContinentFullNameFromAbb(abb);
+            return name == null ? Continent.NotDetected : (Continent)Enum.Parse(typeof(Continent), name.Replace(" ", ""));
         }
         public string GetContinentAsString()
         {
-            return null;
+            return ContinentFullNameFromAbb(GetContinentFromCountry(CountryCode));
         }
         /// <summary>
-        /// As written this always returns Continent.NotDetected and does not read CountryCode.
+        /// The continent of CountryCode.
         /// </summary>
         public Continent GetContinent()
         {
-            return Continent.NotDetected;
+            return ContinentFromAbb(GetContinentFromCountry(CountryCode));
         }
 
         /// <summary>
-        /// As written this always returns Continent.NotDetected, regardless of the current culture.
+        /// The continent of the current culture's country.
         /// </summary>
         public Continent GetContinentFromCurrentCulture()
         {
-            return Continent.NotDetected;
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            if (culture.IsNeutralCulture || culture.Name.Length == 0)
+                return Continent.NotDetected;
+            return ContinentFromAbb(GetContinentFromCountry(new RegionInfo(culture.Name).TwoLetterISORegionName));
         }
 
     }
