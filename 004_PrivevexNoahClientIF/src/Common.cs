@@ -27,10 +27,7 @@ namespace Privevex.Noah.ClientIF
         private class NCSharedData : ILogicalThreadAffinative
         {
             private object aw;
-            /// <summary>
-            /// The getter always returns null, and the setter discards the value.
-            /// </summary>
-            public object o { get { return null; } set { } }
+            public object o { get { return aw; } set { aw = value; } }
         }
 
         /// <summary>
@@ -45,19 +42,22 @@ namespace Privevex.Noah.ClientIF
             private static string NCSharedDataKey = "A_DwusRL1w";
 
             /// <summary>
-            /// As shown, this always returns null.
+            /// The object stored in the call context, or null.
             /// </summary>
             public static object GetObject()
             {
-                return null;
+                NCSharedData data = CallContext.GetData(NCSharedDataKey) as NCSharedData;
+                return data == null ? null : data.o;
             }
 
             /// <summary>
-            /// As shown, this always returns null.
+            /// The object stored in the call context, which is then cleared.
             /// </summary>
             public static object GetResetObject()
             {
-                return null;
+                object o = GetObject();
+                ResetObject();
+                return o;
             }
 
             /// <summary>
@@ -72,6 +72,7 @@ namespace Privevex.Noah.ClientIF
             /// <param name="o">The object to be stored in the call context.</param>
             public static void SetObject(object o)
             {
+                CallContext.SetData(NCSharedDataKey, new NCSharedData { o = o });
             }
         }
 
@@ -182,18 +183,22 @@ namespace Privevex.Noah.ClientIF
 
         /// <summary>
         /// NoInlining keeps each method as its own stack frame, in stack traces and under
-        /// reflection.
+        /// reflection. PathTailRemove gives the path without the directory separators at its end.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string PathTailRemove(string Path)
         {
-            return null;
+            return Path.TrimEnd('\\', '/');
         }
 
+        /// <summary>
+        /// A wait handle name made from a path: the same for every spelling of the folder, and
+        /// without the backslashes that name a handle's namespace.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string MakeWaitHandleName(string Path)
         {
-            return null;
+            return PathTailRemove(Path).ToLowerInvariant().Replace('\\', '_').Replace('/', '_').Replace(':', '_');
         }
 
         /// <summary>
@@ -248,16 +253,39 @@ namespace Privevex.Noah.ClientIF
             return np;
         }
 
+        /// <summary>
+        /// The account name, as domain\name, of a SID in string form; null when the SID is not
+        /// known. It asks Windows' account lookup (advapi32), so it runs on Windows only.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetSIDName(string sid)
         {
-            return null;
+            IntPtr psid = IntPtr.Zero;
+            if (!ConvertStringSidToSid(sid, ref psid))
+                return null;
+            try
+            {
+                int cbName = 256, cbDomain = 256, use;
+                StringBuilder name = new StringBuilder(cbName);
+                StringBuilder domain = new StringBuilder(cbDomain);
+                if (!LookupAccountSid(null, psid, name, ref cbName, domain, ref cbDomain, out use))
+                    return null;
+                return domain.Length == 0 ? name.ToString() : domain + "\\" + name;
+            }
+            finally
+            {
+                // The SID was allocated with LocalAlloc, which FreeHGlobal releases.
+                Marshal.FreeHGlobal(psid);
+            }
         }
 
+        /// <summary>
+        /// The local name of the Everyone group (well-known SID S-1-1-0).
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetEveryoneSIDName()
         {
-            return null;
+            return GetSIDName("S-1-1-0");
         }
     }
 }

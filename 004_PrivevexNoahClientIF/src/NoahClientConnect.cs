@@ -110,23 +110,24 @@ namespace Privevex.Noah.ClientIF
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void NoahConsoleActionRetrieveNoConnectCall(out NoahConsoleAction Action, out NoahConsoleActionIcon Icon, out string Text, out int Timeout, out bool More)
         {
-            Action = NoahConsoleAction.NoActionFound;
-            Icon = NoahConsoleActionIcon.None;
-            Text = "";
-            // The out values always have defaults: no action, no icon, empty text, a 1000 ms
-            // timeout, and no more items.
-            Timeout = 1000;
-            More = false;
+            SetupChannel();
+            CreateINoahClient().NoahConsoleActionRetrieve(Common.InstanceIDNoInitCall, out Action, out Icon, out Text, out Timeout, out More);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void NoahConsoleActionRequestNoConnectCall(NoahConsoleAction Action, NoahConsoleActionIcon Icon, string Text, int Timeout)
         {
+            SetupChannel();
+            CreateINoahClient().NoahConsoleActionRequest(Common.InstanceIDNoInitCall, Action, Icon, Text, Timeout);
         }
 
+        /// <summary>
+        /// Asks the host's console to open its configuration.
+        /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void NoahConfigActionRequestNoConnectCall()
         {
+            NoahConsoleActionRequestNoConnectCall(NoahConsoleAction.ActivateNetworkToolConfigPlugin, NoahConsoleActionIcon.None, "", 0);
         }
 
         /// <summary>

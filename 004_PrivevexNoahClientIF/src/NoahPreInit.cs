@@ -18,29 +18,50 @@ namespace Privevex.Noah.ClientIF
         [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool BSConnectNCWrapper()
         {
-            return true;
-        }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        private static void WaitNCConnectThread()
-        {
+            RequestBSConnectNC r = ReqBSConnect;
+            return r != null && r();
         }
 
         /// <summary>
-        /// As shown, this always returns true, and r is not used.
+        /// Asks the business system to connect each time the connect event is set, until the stop
+        /// event is.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void WaitNCConnectThread()
+        {
+            while (WaitHandle.WaitAny(WaitHandles) == 0)
+                BSConnectNCWrapper();
+        }
+
+        /// <summary>
+        /// Makes the connect event, named after this program's folder, and the thread that waits
+        /// for it; false when PreInit has run already.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool PreInit(RequestBSConnectNC r)
         {
+            if (PreInitCalled)
+                return false;
+            ReqBSConnect = r;
+            ConnectEvent = new EventWaitHandle(false, EventResetMode.AutoReset, Common.MakeWaitHandleName(System.AppDomain.CurrentDomain.BaseDirectory));
+            ThreadStopEvent = new AutoResetEvent(false);
+            WaitHandles = new WaitHandle[] { ConnectEvent, ThreadStopEvent };
+            new Thread(WaitNCConnectThread) { IsBackground = true }.Start();
+            PreInitCalled = true;
             return true;
         }
 
         /// <summary>
-        /// As shown, this always returns true.
+        /// Stops the waiting thread; false when PreInit has not run.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool PreUninit()
         {
+            if (!PreInitCalled)
+                return false;
+            ThreadStopEvent.Set();
+            ReqBSConnect = null;
+            PreInitCalled = false;
             return true;
         }
     }

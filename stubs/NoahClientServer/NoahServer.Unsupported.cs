@@ -49,8 +49,6 @@ namespace NoahClientServer
         public bool GetPatientIDsByInfo(int InstanceID, object ClientInfo, out int[] ClientID) { throw new NotSupportedException(); }
         public bool StartNoahGUI(int InstanceID) { throw new NotSupportedException(); }
         public void ClientRegistryEntriesToRepository(int InstanceID, string SettingsPath, string ServerName, int[] ExcludeModulesIDs, out List<string> ModulesExported) { throw new NotSupportedException(); }
-        public void NoahConsoleActionRequest(int InstanceID, NoahConsoleAction Action, NoahConsoleActionIcon Icon, string Text, int Timeout) { throw new NotSupportedException(); }
-        public void NoahConsoleActionRetrieve(int InstanceID, out NoahConsoleAction Action, out NoahConsoleActionIcon Icon, out string Text, out int Timeout, out bool More) { throw new NotSupportedException(); }
         public bool LockRquest(int InstanceID, int PatientID, int actionID) { throw new NotSupportedException(); }
         public int PutPatient(int InstanceID, int PatientID, string patientNo, string createdBy, string firstName, string lastName, string middleName, string address1, string address2, string city, string province, string postalCode, string homeTelephone, string workTelephone, string physician, string referral, string insurance1, string insurance2, short gender, DateTime birthDate) { throw new NotSupportedException(); }
         public List<IPatient> QueryPatient(int InstanceID, string firstName, string middleName, string lastName, DateTime birthDate) { throw new NotSupportedException(); }

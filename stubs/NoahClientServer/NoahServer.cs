@@ -247,6 +247,32 @@ namespace NoahClientServer
             return new HostProtocol { ProtocolCode = Code, Types = DataTypes };
         }
 
+        private readonly Queue<Tuple<NoahConsoleAction, NoahConsoleActionIcon, string, int>> _consoleActions = new Queue<Tuple<NoahConsoleAction, NoahConsoleActionIcon, string, int>>();
+
+        public void NoahConsoleActionRequest(int InstanceID, NoahConsoleAction Action, NoahConsoleActionIcon Icon, string Text, int Timeout)
+        {
+            lock (_sync)
+                _consoleActions.Enqueue(Tuple.Create(Action, Icon, Text, Timeout));
+            Console.WriteLine("console action requested: {0} {1} \"{2}\" {3} ms", Action, Icon, Text, Timeout);
+        }
+
+        /// <summary>
+        /// The oldest requested console action; with none, no action, no icon, no text and 1000 ms.
+        /// </summary>
+        public void NoahConsoleActionRetrieve(int InstanceID, out NoahConsoleAction Action, out NoahConsoleActionIcon Icon, out string Text, out int Timeout, out bool More)
+        {
+            lock (_sync)
+            {
+                Tuple<NoahConsoleAction, NoahConsoleActionIcon, string, int> request = _consoleActions.Count > 0 ? _consoleActions.Dequeue()
+                    : Tuple.Create(NoahConsoleAction.NoActionFound, NoahConsoleActionIcon.None, "", 1000);
+                Action = request.Item1;
+                Icon = request.Item2;
+                Text = request.Item3;
+                Timeout = request.Item4;
+                More = _consoleActions.Count > 0;
+            }
+        }
+
         public IPatient CurrentPatient(int InstanceID)
         {
             lock (_sync)
