@@ -96,6 +96,8 @@ namespace Privevex.Noah.Modules
             Patient patient = Client == null ? null : CurrentPatient;
             if (info.ActionId != null && patient != null)
                 info.Action = patient.FindAction(info.ActionId.Value);
+            if (info.UnboundActionId != null && patient != null)
+                info.UnboundAction = API.NoahManager.CurrentUnboundActionManager.UnboundActions.FirstOrDefault(a => a.Id == info.UnboundActionId.Value);
             return info;
         }
 

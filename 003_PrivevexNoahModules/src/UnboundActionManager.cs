@@ -110,6 +110,8 @@ namespace Privevex.Noah.Modules
             // This replaces the cached collection, so earlier references to the old instance no
             // longer see changes.
             _unboundActions = new UnboundActions(Conduit.GetInstance().GetUnBoundActions().Unwrap());
+            foreach (UnboundAction unboundAction in _unboundActions)
+                unboundAction.Parent = _unboundActions;
         }
         #endregion
 

@@ -81,11 +81,25 @@ namespace NoahClientServer
                     }
                     patient.Sessions.Add(session);
                 }
+                foreach (XElement a in p.Elements("unboundAction"))
+                    patient.Unbound.Add(new HostAction
+                    {
+                        Id = (int)a.Attribute("id"),
+                        ModuleId = (int)a.Attribute("module"),
+                        Created = DateTime.Now,
+                        Modified = DateTime.Now,
+                        Text = (string)a.Attribute("description"),
+                        TypeCode = (short)(int)a.Attribute("dataType"),
+                        Fmt = (short)(int)a.Attribute("format"),
+                        Refs = ((string)a.Attribute("references") ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Select(int.Parse).ToArray(),
+                        NextId = () => data.NextId++
+                    });
                 data.Patients.Add(patient);
                 if ((bool?)p.Attribute("current") == true)
                     data.Current = patient;
             }
-            data.NextId = data.Patients.SelectMany(p => p.Sessions).SelectMany(s => new[] { s.Id }.Concat(s.Actions.Select(a => a.Id))).DefaultIfEmpty(0).Max() + 1;
+            data.NextId = data.Patients.SelectMany(p => p.Sessions).SelectMany(s => new[] { s.Id }.Concat(s.Actions.Select(a => a.Id)))
+                .Concat(data.Patients.SelectMany(p => p.Unbound).Select(a => a.Id)).DefaultIfEmpty(0).Max() + 1;
             return data;
         }
     }

@@ -24,6 +24,7 @@ namespace NoahClientServer
         public DateTime Birth;
         public readonly List<HostSession> Sessions = new List<HostSession>();
         public readonly Dictionary<int, PatientSetup> Setups = new Dictionary<int, PatientSetup>();
+        public readonly List<HostAction> Unbound = new List<HostAction>();
 
         public int ID(int InstanceID) { return Id; }
         public string FirstName(int InstanceID) { return First; }
@@ -94,10 +95,12 @@ namespace NoahClientServer
     }
 
     /// <summary>
-    /// A stored action; Update keeps the earlier version as archive.
+    /// A stored action, bound to a session or, with NextId set, unbound; Update keeps the earlier
+    /// version as archive, and gives an unbound action a new id.
     /// </summary>
-    public class HostAction : HostObject, IAction
+    public class HostAction : HostObject, IAction, IUnBoundAction
     {
+        internal Func<int> NextId;
         public int Id, SessionId, ModuleId;
         public DateTime Created, Modified, Group;
         public string Text;
@@ -122,7 +125,7 @@ namespace NoahClientServer
         public short DataFmtExt(int InstanceID) { return Ext; }
         public byte[] PrivateData(int InstanceID) { return Private; }
         public byte[] PublicData(int InstanceID) { return Public; }
-        public bool IsRemoved(int InstanceID) { return false; }
+        public bool IsRemoved(int InstanceID) { return this is HostArchivedAction; }
         public bool Hidden(int InstanceID) { return IsHidden; }
         public DateTime ActionGroup(int InstanceID) { return Group; }
         public int[] ReferencedActionIDs(int InstanceID) { return Refs; }
@@ -148,7 +151,10 @@ namespace NoahClientServer
             IsHidden = Hidden ?? IsHidden;
             Group = actionGroup ?? Group;
             Modified = DateTime.Now;
-            Console.WriteLine("action {0} updated, {1} earlier version(s) archived", Id, Archive.Count);
+            int earlierId = Id;
+            if (NextId != null)
+                Id = NextId();
+            Console.WriteLine("action {0} updated{1}, {2} earlier version(s) archived", earlierId, NextId == null ? "" : " as " + Id, Archive.Count);
         }
 
         public void SetID(int InstanceID, int ID) { throw new NotSupportedException(); }
@@ -158,6 +164,13 @@ namespace NoahClientServer
         public void Purge(int InstanceID) { throw new NotSupportedException(); }
 
         public void Retrieve(int InstanceID, out int Id, out DateTime CreateDate, out DateTime LastModifiedDate, out int SessionID, out int UserID,
+            out string UserInitials, out int ModuleID, out string Description, out short DeviceType, out short DataTypeCode, out short DataFmtStd,
+            out short DataFmtExt, out bool Removed, out bool Hidden, out DateTime ActionGroup)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void Retrieve(int InstanceID, out int ID, out DateTime CreateDate, out DateTime LastModifiedDate, out int UserID,
             out string UserInitials, out int ModuleID, out string Description, out short DeviceType, out short DataTypeCode, out short DataFmtStd,
             out short DataFmtExt, out bool Removed, out bool Hidden, out DateTime ActionGroup)
         {

@@ -116,7 +116,54 @@ namespace NoahClientServer
 
         public int GetArchivedActionsCount(int InstanceID, int actionId, bool selectUnBoundActionArchive)
         {
-            return GetArchivedActions(InstanceID, actionId).Count;
+            return selectUnBoundActionArchive ? GetArchivedUnBoundActions(InstanceID, actionId).Count : GetArchivedActions(InstanceID, actionId).Count;
+        }
+
+        public List<IUnBoundAction> GetUnBoundActions(int InstanceID)
+        {
+            lock (_sync)
+                return CurrentOrThrow().Unbound.Cast<IUnBoundAction>().ToList();
+        }
+
+        public IUnBoundAction GetUnBoundAction(int InstanceID, int actionID)
+        {
+            lock (_sync)
+                return CurrentOrThrow().Unbound.FirstOrDefault(a => a.Id == actionID);
+        }
+
+        /// <summary>
+        /// The earlier versions of an unbound action, oldest first.
+        /// </summary>
+        public List<IUnBoundAction> GetArchivedUnBoundActions(int InstanceID, int actionId)
+        {
+            lock (_sync)
+                return CurrentOrThrow().Unbound.Single(a => a.Id == actionId).Archive.Cast<IUnBoundAction>().ToList();
+        }
+
+        public void AddUnBoundAction(int InstanceID, string description, short deviceType, short dataFmtStd, short dataFmtExt, int moduleID, short dataTypeCode,
+            byte[] publicData, byte[] privateData, int[] refActionIDs, bool Hidden, DateTime actionGroup, out int actionID)
+        {
+            lock (_sync)
+            {
+                HostAction action = new HostAction
+                {
+                    Id = _data.NextId++, ModuleId = moduleID, Created = DateTime.Now, Modified = DateTime.Now, Group = actionGroup, Text = description,
+                    Device = deviceType, TypeCode = dataTypeCode, Fmt = dataFmtStd, Ext = dataFmtExt, Public = publicData, Private = privateData,
+                    Refs = refActionIDs, IsHidden = Hidden, Validate = Validate, NextId = () => _data.NextId++
+                };
+                Validate(action, publicData);
+                CurrentOrThrow().Unbound.Add(action);
+                actionID = action.Id;
+            }
+            Console.WriteLine("unbound action {0} stored", actionID);
+        }
+
+        public void PurgeUnBoundAction(int InstanceID, int actionID, short DataTypeCode)
+        {
+            int removed;
+            lock (_sync)
+                removed = CurrentOrThrow().Unbound.RemoveAll(a => a.Id == actionID && a.TypeCode == DataTypeCode);
+            Console.WriteLine("unbound action {0}: {1}", actionID, removed > 0 ? "removed" : "not found");
         }
 
         public List<IAction> GetArchivedActions(int InstanceID, int actionId)

@@ -25,9 +25,6 @@ namespace NoahClientServer
         public IUser GetSetCurrentUser(int InstanceID) { throw new NotSupportedException(); }
         public bool AddNonCurrentAction(int InstanceID, DateTime createDate, string description, short deviceType, short dataFmtStd, short dataFmtExt, int moduleID, short dataTypeCode, byte[] publicData, byte[] privateData, int[] refActionIds, out int actionId, out int sessionId, bool hidden, DateTime actionGroup) { throw new NotSupportedException(); }
         public Dictionary<int, List<IAction>> GetArchivedActionsForPatient(int InstanceID) { throw new NotSupportedException(); }
-        public List<IUnBoundAction> GetArchivedUnBoundActions(int InstanceID, int actionId) { throw new NotSupportedException(); }
-        public void AddUnBoundAction(int InstanceID, string description, short deviceType, short dataFmtStd, short dataFmtExt, int moduleID, short dataTypeCode, byte[] publicData, byte[] privateData, int[] refActionIDs, bool Hidden, DateTime actionGroup, out int actionID) { throw new NotSupportedException(); }
-        public void PurgeUnBoundAction(int InstanceID, int actionID, short DataTypeCode) { throw new NotSupportedException(); }
         public void ChangeLanguageID(int InstanceID, int languageID) { throw new NotSupportedException(); }
         public int GetLanguageID(int InstanceID) { throw new NotSupportedException(); }
         public int GetRegionID(int InstanceID) { throw new NotSupportedException(); }
@@ -35,8 +32,6 @@ namespace NoahClientServer
         public List<IAction> GetActionCollection(int InstanceID, int moduleID) { throw new NotSupportedException(); }
         public ISession GetCurrentSession(int InstanceID) { throw new NotSupportedException(); }
         public ISession GetLatestSession(int InstanceID) { throw new NotSupportedException(); }
-        public List<IUnBoundAction> GetUnBoundActions(int InstanceID) { throw new NotSupportedException(); }
-        public IUnBoundAction GetUnBoundAction(int InstanceID, int actionID) { throw new NotSupportedException(); }
         public NCRCode IMCRequest(int InstanceID, int IMCServerID, int IMCClientID, Object IMCClient) { throw new NotSupportedException(); }
         public void RevokeIMCRequest(int InstanceID, int ModuleID) { throw new NotSupportedException(); }
         public bool RegisterModule2(int InstanceID, int ManufactureID, int ManufactureModuleID, string ModuleName, int ModuleCategory, string CLSID, string ButtonDLLPath, string HelpPath, string PrintHandler, bool Show, List<IDataDescr> ActionMake, List<IDataDescr> ActionShow, List<IProtocol> Protocols, List<IManufacModulIds> SubSelect, List<IManufacModulIds> ModuleAlias, string IMCServer, string UninstallCmd) { throw new NotSupportedException(); }
