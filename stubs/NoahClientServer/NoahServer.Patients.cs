@@ -291,7 +291,9 @@ namespace NoahClientServer
             lock (_sync)
             {
                 action = _data.Patients.SelectMany(p => p.Sessions).SelectMany(s => s.Actions).Single(a => a.Id == actionId);
-                module = _data.Modules.Single(m => m.Id == action.ModuleId);
+                module = _data.Modules.FirstOrDefault(m => m.Id == action.ModuleId);
+                if (module == null)
+                    throw new InvalidOperationException("module " + action.ModuleId + " that made action " + actionId + " is not registered");
             }
             string args = "/ModuleId:" + module.Id + " /ActionId:" + action.Id + " /Print";
             Process.Start(module.Print, args);
