@@ -105,5 +105,22 @@ namespace Tests
                 Assert.DoesNotContain("Action: Audiogram", module.Messages.Text);
             }
         }
+
+        [Fact]
+        public void ActionsAddedByAnotherModuleReachTheHeldPatient()
+        {
+            using (Host host = new Host())
+            {
+                Privevex.Noah.Modules.ModuleAPI api = ActionEditTests.Connect(host, 11236);
+                Privevex.Noah.Modules.Patient patient = api.CurrentPatient;
+                Privevex.Noah.ClientIF.NoahClientConnect other = new Privevex.Noah.ClientIF.NoahClientConnect();
+                int id, actionId, sessionId;
+                Privevex.Noah.ClientIF.INoahClient client = other.Connect(null, Privevex.Noah.ClientIF.NoahAppType.TestApplication, out id);
+                client.AddAction(id, "From elsewhere", 0, 0, 0, 1, 256, null, null, null, false, System.DateTime.Now, out actionId, out sessionId);
+                Host.Pump(() => patient.Sessions.SelectMany(s => s.Actions).FirstOrDefault(a => a.Description == "From elsewhere"), "added action in the held patient");
+                other.Disconnect(id);
+                api.Disconnect();
+            }
+        }
     }
 }

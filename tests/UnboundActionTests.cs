@@ -90,5 +90,18 @@ namespace Tests
                 Assert.DoesNotContain("removed", host.Output);
             }
         }
+
+        [Fact]
+        public void ReferencesMovedToTheNewVersionWhenTheOldIsRemoved()
+        {
+            using (Host host = new Host())
+            {
+                RegisterSampleAsFitting();
+                RunModuleProgram("UnboundAction mould = li.UnboundAction.Parent.First(a => a.Id == 5); UnboundActions mine = new UnboundActions(); mine.Add(mould); mine.Remove(5);",
+                    "/ModuleId:6499300 /UnboundActionId:5");
+                host.WaitFor("action 5 updated as 13");
+                host.WaitFor("action 6 updated as 14, 1 earlier version(s) archived, references 13");
+            }
+        }
     }
 }

@@ -161,7 +161,7 @@ namespace Privevex.Noah.Modules
                 _referencedActions = referencedActions;
             }
 
-            // Any archive group on the wrapped action marks this wrapper as archived from then on.
+            // An archived version of an action marks this wrapper as archived from then on.
             if (NoahActionReference is NoahArchivedAction)
             {
                 _isArchived = true;

@@ -24,6 +24,7 @@ namespace Privevex.Noah.Modules
         private readonly Root _root = Global.Root;
         private int _tableHandle;
         private object _imcClient;
+        private Patient _patient;
 
         public ModuleAPI()
         {
@@ -106,7 +107,7 @@ namespace Privevex.Noah.Modules
             get
             {
                 IPatient patient = Client.CurrentPatient(_root.InstanceId);
-                return patient == null ? null : new Patient(patient);
+                return _patient = patient == null ? null : new Patient(patient);
             }
         }
 
@@ -186,8 +187,15 @@ namespace Privevex.Noah.Modules
             Disconnect();
         }
 
+        /// <summary>
+        /// The host's events reach the patient last handed out, through the chain, and become the
+        /// module's notifications.
+        /// </summary>
         private void OnRootEvent(INCEventArgs args)
         {
+            IChain patient = _patient;
+            if (patient != null)
+                patient.HandleRequest(args);
             NotificationType notification;
             if (args.EventType == NCEventType.PatientChanged)
                 notification = NotificationType.CurrentPatientChanged;

@@ -48,8 +48,14 @@ namespace Privevex.Noah.Modules
             return Sessions.SelectMany(s => s.Actions).FirstOrDefault(a => a.Id == actionId);
         }
 
+        /// <summary>
+        /// Passes the host's event on to the sessions, read again when actions came in a session
+        /// that is new.
+        /// </summary>
         bool IChain.HandleRequest(INCEventArgs args)
         {
+            if ((args.EventType == NCEventType.ActionAdded || args.EventType == NCEventType.ActionsAdded) && !Sessions.Any(s => s.Id == args.SessionId))
+                Sessions = new Sessions(this);
             return Sessions.HandleRequest(args);
         }
     }

@@ -87,12 +87,18 @@ namespace Privevex.Noah.Modules
 		}
 
 		/// <summary>
-		/// Part of the chain of event handlers: passes the event on to the actions.
+		/// Part of the chain of event handlers: actions added to this session on the host are read
+		/// again, and the event is passed on to the actions.
 		/// </summary>
 		bool IChain.HandleRequest(INCEventArgs args)
 		{
 			if (args.EventType == NCEventType.ActionRemoved || args.EventType == NCEventType.ActionPurged)
 				UpdateAllActionReferences(args.ActionId);
+			if ((args.EventType == NCEventType.ActionAdded || args.EventType == NCEventType.ActionsAdded) && args.SessionId == Id && _noahSessionReference != null)
+			{
+				Actions = new Actions(this);
+				Actions.Load(_noahSessionReference);
+			}
 			return Actions.HandleRequest(args);
 		}
 

@@ -154,7 +154,8 @@ namespace NoahClientServer
             int earlierId = Id;
             if (NextId != null)
                 Id = NextId();
-            Console.WriteLine("action {0} updated{1}, {2} earlier version(s) archived", earlierId, NextId == null ? "" : " as " + Id, Archive.Count);
+            Console.WriteLine("action {0} updated{1}, {2} earlier version(s) archived{3}", earlierId, NextId == null ? "" : " as " + Id, Archive.Count,
+                Refs == null || Refs.Length == 0 ? "" : ", references " + string.Join(" ", Refs));
         }
 
         public void SetID(int InstanceID, int ID) { throw new NotSupportedException(); }
