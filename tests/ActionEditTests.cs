@@ -15,8 +15,7 @@ namespace Tests
 
         internal static ModuleAPI Connect(Host host, int manufacturerModuleId)
         {
-            using (Registration registration = new Registration())
-                registration.RegisterModule(new RegistrationData { ManufacturerId = 99, ManufacturerModuleId = manufacturerModuleId, ModuleName = "Test", ExePath = "t.exe" });
+            ModuleLaunchTests.Register(manufacturerModuleId, "Test", 0);
             ModuleAPI api = new ModuleAPI();
             Assert.Equal(ConnectRes.ERROR_OK, api.Connect(99 * 65536 + manufacturerModuleId, new Handler(), false, true));
             return api;

@@ -12,7 +12,7 @@ namespace Tests
     {
         private static readonly string SampleExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Noah4SampleModule.exe");
 
-        private static void Register(int moduleId, string name, int category, string imcServer = "", short protocol = 0)
+        internal static void Register(int moduleId, string name, int category, string imcServer = "", short protocol = 0)
         {
             using (Registration registration = new Registration())
                 registration.RegisterModule(new RegistrationData
@@ -24,16 +24,20 @@ namespace Tests
         }
 
         /// <summary>
-        /// Waits for the process whose command line holds the text, and ends it.
+        /// Waits for the process whose command line holds the text, and gives its id.
         /// </summary>
-        private static void EndProcess(string commandLine)
+        private static string FindProcess(string commandLine)
         {
-            string pid = Host.Pump(() => Directory.GetDirectories("/proc").Select(Path.GetFileName).FirstOrDefault(d =>
+            return Host.Pump(() => Directory.GetDirectories("/proc").Select(Path.GetFileName).FirstOrDefault(d =>
             {
                 try { return d.All(char.IsDigit) && File.ReadAllText("/proc/" + d + "/cmdline").Replace('\0', ' ').Contains(commandLine); }
                 catch (IOException) { return false; }
             }), "process " + commandLine);
-            Process.GetProcessById(int.Parse(pid)).Kill();
+        }
+
+        private static void EndProcess(string commandLine)
+        {
+            Process.GetProcessById(int.Parse(FindProcess(commandLine))).Kill();
         }
 
         [Fact]
@@ -130,11 +134,7 @@ namespace Tests
                 ModuleAPI api = ActionEditTests.Connect(host, 23);
                 Module imc = api.Modules.First(m => m.Name == "IMC Module");
                 imc.LaunchIMCModule(null);
-                string pid = Host.Pump(() => Directory.GetDirectories("/proc").Select(Path.GetFileName).FirstOrDefault(d =>
-                {
-                    try { return d.All(char.IsDigit) && File.ReadAllText("/proc/" + d + "/cmdline").Contains("/IMCServer:IMC-7"); }
-                    catch (IOException) { return false; }
-                }), "IMC module");
+                string pid = FindProcess("/IMCServer:IMC-7");
                 imc.CloseIMC();
                 Host.Pump(() => Directory.Exists("/proc/" + pid) && !File.ReadAllText("/proc/" + pid + "/status").Contains("zombie") ? null : pid, "IMC module closed");
                 Assert.Throws<NotSupportedException>(() => api.Modules.First(m => m.Name == "Plain Module").LaunchIMCModule(null));

@@ -36,8 +36,7 @@ namespace Tests
 
         private static void RegisterSampleAsFitting()
         {
-            using (Registration registration = new Registration())
-                registration.RegisterModule(new RegistrationData { ManufacturerId = 99, ManufacturerModuleId = 11236, ModuleName = "Sample as Fitting", ExePath = "x.exe" });
+            ModuleLaunchTests.Register(11236, "Sample as Fitting", 0);
         }
 
         [Fact]

@@ -94,10 +94,10 @@ namespace Privevex.Noah.Modules
                 else if (arg.Equals(PrintArg, StringComparison.OrdinalIgnoreCase))
                     info.Print = true;
             }
-            Patient patient = Client == null ? null : CurrentPatient;
-            if (info.ActionId != null && patient != null)
-                info.Action = patient.FindAction(info.ActionId.Value);
-            if (info.UnboundActionId != null && patient != null)
+            IPatient current = Client == null ? null : Client.CurrentPatient(_root.InstanceId);
+            if (info.ActionId != null && current != null)
+                info.Action = CurrentPatient.FindAction(info.ActionId.Value);
+            if (info.UnboundActionId != null && current != null)
                 info.UnboundAction = API.NoahManager.CurrentUnboundActionManager.UnboundActions.FirstOrDefault(a => a.Id == info.UnboundActionId.Value);
             return info;
         }
@@ -109,6 +109,14 @@ namespace Privevex.Noah.Modules
                 IPatient patient = Client.CurrentPatient(_root.InstanceId);
                 return _patient = patient == null ? null : new Patient(patient);
             }
+        }
+
+        /// <summary>
+        /// The current patient's id, read without loading the patient's sessions.
+        /// </summary>
+        private int CurrentPatientId
+        {
+            get { return Client.CurrentPatient(_root.InstanceId).ID(_root.InstanceId); }
         }
 
         /// <summary>
@@ -139,7 +147,7 @@ namespace Privevex.Noah.Modules
 
         public void PutInfoByPatientID(string identification)
         {
-            Client.PutPatientIdentification(_root.InstanceId, CurrentPatient.Id, ManufacturerId, identification);
+            Client.PutPatientIdentification(_root.InstanceId, CurrentPatientId, ManufacturerId, identification);
         }
 
         public void GetPatientIDsByInfo(string identification, out int[] patientIds)
@@ -149,7 +157,7 @@ namespace Privevex.Noah.Modules
 
         public void DeleteInfoByPatientID(string identification)
         {
-            Client.DeletePatientIdentification(_root.InstanceId, CurrentPatient.Id, ManufacturerId, identification);
+            Client.DeletePatientIdentification(_root.InstanceId, CurrentPatientId, ManufacturerId, identification);
         }
 
         public PatientSetup[] GetPatientSetupForCompanyModulesEx()
@@ -159,7 +167,7 @@ namespace Privevex.Noah.Modules
 
         public PatientSetup[] GetPatientsSetupEx()
         {
-            return PatientSetup.From(Client.GetPatientsSetup(_root.InstanceId, CurrentPatient.Id, _root.ModuleId, false));
+            return PatientSetup.From(Client.GetPatientsSetup(_root.InstanceId, CurrentPatientId, _root.ModuleId, false));
         }
 
         public void PutValidationFiles(string path)
