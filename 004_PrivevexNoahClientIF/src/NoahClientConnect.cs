@@ -6,6 +6,7 @@ using System.Runtime.Remoting.Channels.Ipc;
 using System.Runtime.CompilerServices;
 using Privevex.Noah.Common.Data;
 using System.Collections;
+using System.ComponentModel;
 using System.Diagnostics;
 using System.Runtime.Serialization.Formatters;
 
@@ -381,13 +382,23 @@ namespace Privevex.Noah.ClientIF
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool CanSwitchPatient()
         {
-            return CBFct.CanSwitchPatient();
+            return Call(CBFct.CanSwitchPatient);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public bool AcceptToDisconnect()
         {
-            return CBFct.AcceptToDisconnect();
+            return Call(CBFct.AcceptToDisconnect);
+        }
+
+        /// <summary>
+        /// A callback that is a window (ISynchronizeInvoke) is called on its own thread, as windows
+        /// must be; the host's calls arrive on a channel thread.
+        /// </summary>
+        private bool Call(Func<bool> callback)
+        {
+            ISynchronizeInvoke window = CBFct as ISynchronizeInvoke;
+            return window != null && window.InvokeRequired ? (bool)window.Invoke(callback, null) : callback();
         }
 
         /// <summary>
