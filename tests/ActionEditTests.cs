@@ -38,10 +38,12 @@ namespace Tests
                 Assert.Equal(1, stored.GetArchivedActionsCount());
                 Action earlier = stored.GetArchivedActions().Single();
                 Assert.Equal("Audiogram", earlier.Description);
+                Assert.Equal(11, earlier.Id);
                 Assert.Equal(19472, earlier.GetPublicData().Length);
 
                 Action copy = stored.Copy();
                 Assert.Equal("Audiogram, corrected", copy.Description);
+                Assert.Equal(14, copy.Id);
                 host.WaitFor("action 14 stored: \"Audiogram, corrected\" code 1 format 100 ext 0 module 6499300, 3 bytes");
                 api.Disconnect();
             }

@@ -77,6 +77,7 @@ namespace Privevex.Noah.Modules
             }
 
             _noahActionReference = action;
+            Id = base.Id = action.ID(Global.Root.InstanceId);
             preventInternalUpdates = true;
             // create cache for properties to prevent from reading them live from Noah API.
             _propertyCached = new Dictionary<string, bool>();

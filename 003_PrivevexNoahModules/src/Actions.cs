@@ -32,9 +32,7 @@ namespace Privevex.Noah.Modules
 
         internal Action Wrap(IAction action)
         {
-            Action a = new Action(action, this);
-            a.Id = ((NoahObjectBase)a).Id = action.ID(Global.Root.InstanceId);
-            return a;
+            return new Action(action, this);
         }
 
         public new int Add(Action action)
