@@ -19,15 +19,6 @@ namespace Tests
             return path;
         }
 
-        /// <summary>
-        /// The sample data with its session made today, so that it is the current session.
-        /// </summary>
-        private static Host HostWithTodaysSession()
-        {
-            System.IO.File.WriteAllText("today.xml", System.IO.File.ReadAllText("sample-data.xml").Replace("2026-11-02T09:30:00", DateTime.Now.ToString("yyyy-MM-ddTHH:mm:ss")));
-            return new Host("today.xml");
-        }
-
         private static void ChooseFormat(SampleModule module, int format)
         {
             module.Answer("OK", d => ((ComboBox)d.Controls["comboFormat"]).SelectedItem = format);
@@ -53,14 +44,17 @@ namespace Tests
         [Fact]
         public void Format500AudiogramFromTheConvertedActionOfTheSession()
         {
-            using (Host host = HostWithTodaysSession())
+            using (Host host = new Host())
             using (SampleModule module = PatientActionTests.Connected(host, "btnModuleRegister2Noah4AsMeassurement", "btnConnectAsMeasurement"))
             {
+                ChooseFormat(module, 100);
+                module.Click("btnAddAction");
+                module.WaitFor("Added Action with ID=14");
                 ChooseFormat(module, 500);
                 module.Answer("Yes");
                 module.Click("btnAddAction");
-                module.WaitFor("Added Action with ID=13");
-                host.WaitFor("action 13 stored: \"New Test Audiogram Action\" code 1 format 500");
+                module.WaitFor("Added Action with ID=15");
+                host.WaitFor("action 15 stored: \"New Test Audiogram Action\" code 1 format 500");
             }
         }
 

@@ -15,7 +15,7 @@ namespace AudiogramConverter
     {
         public byte[] Convert(IAction action, short toFormat)
         {
-            byte[] data = action.PublicData(0);
+            byte[] data = action.PublicData(0) ?? new byte[0];
             Dictionary<short, short> levels = new Dictionary<short, short>();
             for (int i = 0; i + 4 <= data.Length; i += 4)
             {
