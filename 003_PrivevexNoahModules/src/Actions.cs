@@ -27,12 +27,7 @@ namespace Privevex.Noah.Modules
         internal void Load(ISession session)
         {
             foreach (IAction action in session.ActionsIF(Global.Root.InstanceId))
-                base.Add(Wrap(action));
-        }
-
-        internal Action Wrap(IAction action)
-        {
-            return new Action(action, this);
+                base.Add(new Action(action, this));
         }
 
         public new int Add(Action action)
@@ -57,7 +52,7 @@ namespace Privevex.Noah.Modules
             Parent.Id = sessionId;
             IPatient patient = Client.CurrentPatient(iid);
             foreach (int id in ids)
-                base.Add(Wrap(patient.GetAction(iid, id)));
+                base.Add(new Action(patient.GetAction(iid, id), this));
             return ids;
         }
 
