@@ -45,6 +45,11 @@ namespace Tests
                 Assert.Equal("Audiogram, corrected", copy.Description);
                 Assert.Equal(14, copy.Id);
                 host.WaitFor("action 14 stored: \"Audiogram, corrected\" code 1 format 100 ext 0 module 6499300, 3 bytes");
+
+                // A stored action's group is read from the host, so updating with it carries the group.
+                int grouped = api.CurrentSession.Actions.Add(new Action { Description = "Grouped", DataType = new DataType { Code = 256 }, ActionGroup = new System.DateTime(2026, 12, 1) });
+                stored.Update(api.CurrentSession.Actions.First(a => a.Id == grouped));
+                Assert.Equal(new System.DateTime(2026, 12, 1), api.CurrentPatient.Sessions.SelectMany(s => s.Actions).First(a => a.Id == 11).ActionGroup);
                 api.Disconnect();
             }
         }

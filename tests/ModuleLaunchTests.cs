@@ -56,6 +56,19 @@ namespace Tests
                 Assert.Equal(new[] { "Measure B", "Measure C" }, modules.Select(m => m.Name).OrderBy(n => n));
                 modules.Filter = new ModuleFilter { Protocol = api.Modules.First(m => m.Name == "Fit A").Protocols.Single() };
                 Assert.Equal(new[] { "Fit A", "Measure B" }, modules.Select(m => m.Name).OrderBy(n => n));
+                modules.Filter = null;
+                Assert.Equal(4, modules.Count);
+
+                // With debug logging on, each module is logged as it is filtered, "Test" with no protocol too.
+                log4net.Config.BasicConfigurator.Configure(new log4net.Appender.MemoryAppender());
+                try
+                {
+                    Assert.Equal(4, api.Modules.Count);
+                }
+                finally
+                {
+                    log4net.LogManager.ResetConfiguration();
+                }
                 api.Disconnect();
             }
         }

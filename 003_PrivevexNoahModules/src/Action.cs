@@ -109,7 +109,7 @@ namespace Privevex.Noah.Modules
             short dataFormatExt = DataType.FormatExt;
             bool isHidden = Hidden;
             DateTime actionGroup = ActionGroup;
-            int[] referencedActions = ReferencedActions;
+            int[] referencedActions = NoahActionReference.ReferencedActionIDs(Global.Root.InstanceId);
 
 
             if (!IsPropertyCached("Description"))
@@ -262,13 +262,12 @@ namespace Privevex.Noah.Modules
                     _hidden = hidden.Value;
                 if (actionGroup != null)
                     _actionGroup = actionGroup.Value;
-                // The code and both formats are dereferenced with Value, so passing only one
-                // format throws InvalidOperationException.
-                if (dataFormatExt != null || dataFormatStd != null)
+                // A code or format left null keeps the current one.
+                if (dataTypeCode != null || dataFormatExt != null || dataFormatStd != null)
                 {
                     // don't like it : could overwrite other properties which are not aviable but should. But also don't
                     // want to reload the entire object because of performance reasons.
-                    _dataType = new DataType(dataTypeCode.Value, dataFormatStd.Value, dataFormatExt.Value);
+                    _dataType = new DataType(dataTypeCode ?? DataType.Code, dataFormatStd ?? DataType.Format, dataFormatExt ?? DataType.FormatExt);
                     _dataType.PropertyChanged += OnObjectPropertyChanged;
                 }
             }
@@ -349,6 +348,11 @@ namespace Privevex.Noah.Modules
         {
             get
             {
+                if (!IsPropertyCached("ActionGroup"))
+                {
+                    _propertyCached.Add("ActionGroup", true);
+                    _actionGroup = NoahActionReference.ActionGroup(Global.Root.InstanceId);
+                }
                 return _actionGroup;
             }
             set
@@ -574,7 +578,7 @@ namespace Privevex.Noah.Modules
         {
             // is a action is editable when it is not an archive and if it is not referenced by another action
             // it can be edited by module itself
-            if ((_isArchived || DeviceType == 0) && !IsReferenced())
+            if ((!_isArchived && DeviceType == 0) && !IsReferenced())
                 return true;
             return false;
         }
@@ -699,7 +703,7 @@ namespace Privevex.Noah.Modules
                 _propertyCached.Add("PrivateData", true);
                 _propertyCached.Add("PublicData", true);
             }
-            // Always reports handled, so the chain goes on to the next item.
+            // Always reports handled.
             return true;
         }
 

@@ -124,8 +124,7 @@ namespace Privevex.Noah.Modules
         internal Module(Module clone)
         {
             // The references are shared, not copied, so both modules use the same CanMake,
-            // CanShow, Category and Protocols objects. Show, Code and Parent are not copied and
-            // keep their defaults.
+            // CanShow, Category and Protocols objects. Parent is not copied and keeps its default.
             _canMake = clone.CanMake;
             _canShow = clone.CanShow;
             _category = clone.Category;
@@ -138,6 +137,8 @@ namespace Privevex.Noah.Modules
             _protocols = clone.Protocols;
             _versionType = clone.NoahVersionType;
             _logoDllPath = clone.LogoDllPath;
+            _show = clone.Show;
+            _code = clone.Code;
         }
         #endregion // Constructors
 

@@ -67,7 +67,7 @@ namespace Privevex.Noah.Modules
 
         internal bool IncludeItem(Module item)
         {
-            if (log.IsDebugEnabled) log.DebugFormat("Item - {0}    Category - {1}    Protocol - {2}", item.Name, item.Category.Name, item.Protocols[0].Name);
+            if (log.IsDebugEnabled) log.DebugFormat("Item - {0}    Category - {1}    Protocol - {2}", item.Name, item.Category?.Name, item.Protocols?.FirstOrDefault()?.Name);
 
             // Category is compared by reference, not by Code, so a separate ModuleCategory with
             // the same code does not match.

@@ -39,7 +39,8 @@ namespace Privevex.Noah.Modules
                     Module noahModule = new Module(iModule, this) { Code = (short)iModule.ModuleID(Global.Root.InstanceId) };
                     lock (_filterLock)
                     {
-                        if (_currentFilter.IncludeItem(noahModule))
+                        // No filter lists every module.
+                        if (_currentFilter == null || _currentFilter.IncludeItem(noahModule))
                             items.Add(noahModule);
                     }
                 }

@@ -43,7 +43,7 @@ namespace Privevex.Noah.Modules
 
         protected void UpdateFilteredCollection()
         {
-            filteredItems = items.FindAll(FilterPredicate);
+            filteredItems = items.FindAll(FilterPredicate ?? (item => true));
         }
 
         protected internal Predicate<T> FilterPredicate
@@ -87,11 +87,12 @@ namespace Privevex.Noah.Modules
                         {
                             return;
                         }
+                        items[items.FindIndex(item => item.Id == value.Id)] = value;
                     }
                     else
                     {
                         // An item with a different Id is replaced by Id in the full list, and the
-                        // view is rebuilt when it passes the filter.
+                        // view is rebuilt.
                         for (int i = 0; i < items.Count; i++)
                         {
                             if (items[i].Id == value.Id)
@@ -100,8 +101,7 @@ namespace Privevex.Noah.Modules
                                 break;
                             }
                         }
-                        if (FilterPredicate == null || FilterPredicate(value))
-                            UpdateFilteredCollection();
+                        UpdateFilteredCollection();
                     }
                     return;
                 }
@@ -124,9 +124,8 @@ namespace Privevex.Noah.Modules
 
         internal void Replace(T item)
         {
-            // Remove and Add use reference equality, so the same instance is taken out and put
-            // back.
-            Remove(item);
+            // The stored item with the same Id is taken out, and this one put in.
+            Remove(item.Id);
             Add(item);
         }
 

@@ -37,15 +37,16 @@ namespace Privevex.Noah.Modules
 
         internal bool HandleRequest(INCEventArgs args)
         {
+            bool handled = true;
             foreach (T item in items)
             {
                 bool unHandled = !item.HandleRequest(args);
-                // Stops at the first item that reports the event unhandled; the collection still
-                // returns true.
+                // Every item gets the event; the collection reports it unhandled when an item did
+                // not handle it.
                 if (unHandled)
-                    break;
+                    handled = false;
             }
-            return true;
+            return handled;
         }
     }
 
@@ -106,8 +107,9 @@ namespace Privevex.Noah.Modules
 
         protected internal override void Add(T item)
         {
-            items.Add(item);
-            // A shared list already holds the item, so SortedAdd inserts it a second time.
+            // A shared list gets the item from SortedAdd alone, at its sorted place.
+            if (!filteredItems.Equals(items))
+                items.Add(item);
             if (filteredItems.Equals(items))
                 SortedAdd(item);
             // else we need to update the filtered item list.

@@ -188,9 +188,7 @@ namespace Privevex.Noah.Modules
                 _actionGroup = (DateTime)actionGroup;
             }
 
-            // This comparison calls Equals on the current description, so it throws if the stored
-            // description is null.
-            if (description != null && !_description.Equals(description))
+            if (description != null && !string.Equals(_description, description))
                 _description = description;
 
             // A new DataType is built only when at least one of the three parts is given;
