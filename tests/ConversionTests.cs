@@ -94,6 +94,15 @@ namespace Tests
                 module.Click("btnAddFitAction");
                 module.WaitFor("with ID 17 referring to ID 15");
                 host.WaitFor("action 17 stored: \"Fitting Left\" code 131 format 500");
+
+                // A left fitting that does not validate is not added.
+                module.Answer("Yes");
+                for (int i = 0; i < 3; i++)
+                    module.AnswerFile(fitting);
+                module.AnswerFile(File(".xml", "<Fitting><Gain"));
+                module.Click("btnAddFitAction");
+                module.WaitFor("Fitting in format 500 did not validate.");
+                Assert.DoesNotContain("Exception creating", module.Messages.Text);
             }
         }
 

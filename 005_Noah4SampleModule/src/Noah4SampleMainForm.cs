@@ -968,26 +968,28 @@ namespace Noah4SampleModule
             WriteMessage("Set Patient from Identification");
             try
             {
-                PutIdentification getIdenfitication = new PutIdentification();
-                getIdenfitication.Text = "Get Id from Identification";
-                if (getIdenfitication.ShowDialog() == DialogResult.OK)
+                using (PutIdentification getIdenfitication = new PutIdentification())
                 {
-                    string identificationNumber = getIdenfitication.textBox1.Text;
-                    int[] ids;
-                    moduleAPI.GetPatientIDsByInfo(identificationNumber, out ids);
-                    // With exactly one match that patient is set and its id is written back into
-                    // ids[0]. With any other count the whole array is passed and the message
-                    // reports that the patient manager is asked to surface.
-                    if (ids.Length == 1)
+                    getIdenfitication.Text = "Get Id from Identification";
+                    if (getIdenfitication.ShowDialog() == DialogResult.OK)
                     {
-                        moduleAPI.SetPatientByInfo(ids, out ids[0]);
-                        WriteMessage(string.Format("Setting patient with ID: {0}", ids[0]));
-                    }
-                    else
-                    {
-                        int tmp;
-                        moduleAPI.SetPatientByInfo(ids, out tmp);
-                        WriteMessage("Requesting the patient mgr. to surface");
+                        string identificationNumber = getIdenfitication.textBox1.Text;
+                        int[] ids;
+                        moduleAPI.GetPatientIDsByInfo(identificationNumber, out ids);
+                        // With exactly one match that patient is set and its id is written back into
+                        // ids[0]. With any other count, or none (null), the whole array is passed and
+                        // the message reports that the patient manager is asked to surface.
+                        if (ids != null && ids.Length == 1)
+                        {
+                            moduleAPI.SetPatientByInfo(ids, out ids[0]);
+                            WriteMessage(string.Format("Setting patient with ID: {0}", ids[0]));
+                        }
+                        else
+                        {
+                            int tmp;
+                            moduleAPI.SetPatientByInfo(ids, out tmp);
+                            WriteMessage("Requesting the patient mgr. to surface");
+                        }
                     }
                 }
 
@@ -1384,13 +1386,13 @@ namespace Noah4SampleModule
                         try
                         {
                             fit_Left.ValidateData();
+                            int fit_left = moduleAPI.CurrentSession.Actions.Add(fit_Left);
+                            WriteMessage(string.Format("Added '{0}' with ID {1} referring to ID {2}", fit_Left.Description, fit_left, LeftSelect));
                         }
                         catch (FormatException)
                         {
                             WriteMessage("Fitting in format 500 did not validate.");
                         }
-                        int fit_left = moduleAPI.CurrentSession.Actions.Add(fit_Left);
-                        WriteMessage(string.Format("Added '{0}' with ID {1} referring to ID {2}", fit_Left.Description, fit_left, LeftSelect));
 
                     }
                     catch (Exception ex1)
