@@ -24,11 +24,11 @@ namespace RegNoahShell
             // C:\App\ExeShell.exe.
             var currentDirectory = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
             CreateShortcut(desktopPath, "IMHFit", currentDirectory + "ExeShell.exe", "IMHFit", currentDirectory + "IMHFit.exe, 0");
-            // This relative path resolves against the process working directory, which may differ
-            // from ApplicationBase.
-            if (System.IO.File.Exists("IMHFit.exe"))
+            // IMHFit.exe in the working folder is started, else the one beside this program.
+            var imhFit = System.IO.File.Exists("IMHFit.exe") ? "IMHFit.exe" : currentDirectory + "IMHFit.exe";
+            if (System.IO.File.Exists(imhFit))
             {
-                Process.Start("IMHFit.exe");
+                Process.Start(imhFit);
             }
         }
 
