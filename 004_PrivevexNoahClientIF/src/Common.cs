@@ -216,10 +216,12 @@ namespace Privevex.Noah.ClientIF
             p.ProcessLogEx("Mutex.Create: " + MutexName, LogType.NoahLog);
 
             string CurrentUserSid;
-            WindowsIdentity wi = WindowsIdentity.GetCurrent();
-            // The rule uses the SID string rather than the account name, so building it needs no
-            // name lookup.
-            CurrentUserSid = wi.User.Value;
+            using (WindowsIdentity wi = WindowsIdentity.GetCurrent())
+            {
+                // The rule uses the SID string rather than the account name, so building it needs
+                // no name lookup.
+                CurrentUserSid = wi.User.Value;
+            }
 
             MutexSecurity ss = new MutexSecurity();
             ss.AddAccessRule(new MutexAccessRule(CurrentUserSid,
