@@ -149,7 +149,11 @@ namespace Tests
                 imc.LaunchIMCModule(null);
                 string pid = FindProcess("/IMCServer:IMC-7");
                 imc.CloseIMC();
-                Host.Pump(() => Directory.Exists("/proc/" + pid) && !File.ReadAllText("/proc/" + pid + "/status").Contains("zombie") ? null : pid, "IMC module closed");
+                Host.Pump(() =>
+                {
+                    try { return File.ReadAllText("/proc/" + pid + "/status").Contains("zombie") ? pid : null; }
+                    catch (IOException) { return pid; }
+                }, "IMC module closed");
                 Assert.Throws<NotSupportedException>(() => api.Modules.First(m => m.Name == "Plain Module").LaunchIMCModule(null));
                 api.Disconnect();
             }
