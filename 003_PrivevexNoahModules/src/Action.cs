@@ -102,7 +102,7 @@ namespace Privevex.Noah.Modules
             string description = Description;
             short deviceType = DeviceType;
             int moduleId = ModuleId;
-            byte[] publicData = publicData = GetPublicData();
+            byte[] publicData = GetPublicData();
             byte[] privateData = GetPrivateData();
             short dataTypeCode = DataType.Code;
             short dataFormatStd = DataType.Format;
@@ -211,11 +211,7 @@ namespace Privevex.Noah.Modules
             var archivedActions = new List<Action>();
             foreach (IAction archive in Global.Root.NoahClientInstance.GetArchivedActions(Global.Root.InstanceId, Id))
             {
-                Action aNoahAction;
-                if (archive is NoahArchivedAction)
-                    aNoahAction = new Action((NoahArchivedAction)archive, Parent);
-                else
-                    aNoahAction = new Action(archive as IAction, Parent);
+                Action aNoahAction = new Action(archive, Parent);
 
                 // Archives start with an empty cache so every value is read from the archived
                 // object itself.
@@ -289,9 +285,7 @@ namespace Privevex.Noah.Modules
             // this copies internally as NOAH API does and additionally
             // it deep copies all referenced actions!!
             var newAction = Parent.NoahActionsReference.Copy(NoahActionReference);
-            var a = new Action(newAction, Parent);
-
-            return a;
+            return new Action(newAction, Parent);
         }
 
         /// <summary>
@@ -309,7 +303,7 @@ namespace Privevex.Noah.Modules
                 }
             }
 
-            var res = noahDataConvert.Convert((IAction)NoahActionReference, convertToFormat, false, false);
+            var res = noahDataConvert.Convert(NoahActionReference, convertToFormat, false, false);
             return new Action(res, Parent);
         }
 
@@ -325,7 +319,7 @@ namespace Privevex.Noah.Modules
                 foreach (ActionConverter aCon in module.ActionConverters)
                 {
                     if (DataType.Code == aCon.DataType && DataType.Format == aCon.FromDataFmt &&
-                        Convert.ToBoolean(aCon.ValidateFlag))
+                        aCon.ValidateFlag)
                     {
                         var converter = Parent.Parent.NoahDataConvertReference.GetConverter(aCon.CLSID);
                         int validateOK = ((INCDataConvert)converter).Validate(NoahActionReference ?? new ActionData(this));
@@ -690,10 +684,8 @@ namespace Privevex.Noah.Modules
         /// </summary>
         bool IChain.HandleRequest(INCEventArgs args)
         {
-            object obj = args;
-
             // Live updates of actions are handled by the NoahDataClient and need to be invalidated
-            if (obj is NoahDataEventArgs || obj is ActionsChangedEventArgs)
+            if (args is NoahDataEventArgs || args is ActionsChangedEventArgs)
             {
                 InvalidateAllCashedProperties();
                 // if datatype, description in noah object needs to be accessed later. This invalidates noah object.

@@ -239,10 +239,9 @@ namespace Privevex.Noah
 						log.InfoFormat("ReaderWriterLockSlim TimeOut is set to {0}", timeout);
 					// Convert.ToInt32 throws FormatException for text such as "abc" and
 					// OverflowException for values beyond Int32 range; either lands in the catch
-					// below, and the default set above stays in effect because the assignment on
-					// the next line is never reached.
-					int timeOut = Convert.ToInt32(timeout);
-					_defaultTimeOut = timeOut;
+					// below, and the default set above stays in effect because the assignment is
+					// never reached.
+					_defaultTimeOut = Convert.ToInt32(timeout);
 				}
 			}
 			catch (Exception ex) { log.Error(ex); }

@@ -124,7 +124,7 @@ namespace Privevex.Noah.Modules
 
 		private NoahClientConnect _noahClientConnection;
 
-		private int _instanceId = 0;
+		private int _instanceId = ClientIF.Common.InstanceIDNotSet;
 
 		private static readonly ILog log = LogManager.GetLogger(MethodBase.GetCurrentMethod().DeclaringType);
 

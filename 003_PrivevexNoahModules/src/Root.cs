@@ -44,7 +44,7 @@ namespace Privevex.Noah.Modules
 
 		private IMSCallBack _callback;
 
-		private int _instanceId = 0;
+		private int _instanceId = ClientIF.Common.InstanceIDNotSet;
 
 		private bool? _editOldActions;
 

@@ -222,21 +222,21 @@ namespace Privevex.Noah.Modules
 
                 // Ownership is checked before references, so a module that may not remove the
                 // action gets the access error even if the action is also referenced.
-                if (((UnboundAction)noaObj).CanModuleRemoveAction() == false)
+                if (unboundAction.CanModuleRemoveAction() == false)
                 {
                     throw new AccessViolationException("Access denied. Action can´t be removed.");
                 }
 
                 // Any action still referencing this one blocks removal, so references have to be
                 // removed first.
-                List<UnboundAction> references = new UnboundActionsReferenceFinder().FindReferences(items, (UnboundAction)noaObj, true);
+                List<UnboundAction> references = new UnboundActionsReferenceFinder().FindReferences(items, unboundAction, true);
 
                 if (references.Count > 0)
                 {
                     throw new AccessViolationException("Access denied. Action can´t be removed while referenced.");
                 }
 
-                InternalRemove((UnboundAction)noaObj);
+                InternalRemove(unboundAction);
             }
             else
             {
