@@ -33,7 +33,7 @@ namespace Tests
                 Identification(module, "btnDeleteIdentification", "ID-77");
                 host.WaitFor("identification \"ID-77\" of manufacturer 99 for patient 1: deleted");
                 Identification(module, "btnGetIDFromIdent", "ID-77");
-                module.WaitFor("Id's selected from identification ID-77: " + System.Environment.NewLine);
+                module.WaitFor("No Id's was found from given identification");
             }
         }
 

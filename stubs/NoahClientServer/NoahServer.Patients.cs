@@ -204,6 +204,8 @@ namespace NoahClientServer
         {
             lock (_sync)
                 clientIDs = _identifications.Where(i => i.Item2 == manufactureID && i.Item3 == identification).Select(i => i.Item1).Distinct().ToArray();
+            if (clientIDs.Length == 0)
+                clientIDs = null;
         }
 
         public void DeletePatientIdentification(int InstanceID, int PatientID, int manufactureID, string identification)
